@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Forms;
+namespace DemoBraraRia
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            // Must run before the first window is created, so it stays ahead of Application.Run.
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainForm() );
+        }
+    }
+}

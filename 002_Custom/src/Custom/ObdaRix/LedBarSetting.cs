@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+
+namespace Custom.ObdaRix
+{
+    public class LedBarSetting
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public LedBarSetting()
+        {
+            /* LED bar initialization */
+            LedChannels = new List<LedBarChannel>();
+            OnOffLed = OnOffFlash.Off;
+            LedBarRGBColorValue = new LedBarRGBColor(255, 0, 0);
+            ResetPreviousState = true;
+        }
+
+        /// <summary>
+        /// Each channel is one bit, so several channels combine into a single mask with bitwise OR.
+        /// </summary>
+        [Flags]
+        public enum LedBarChannel: uint
+        {
+            Channel_1 = 1,
+
+            Channel_2 = 2,
+
+            Channel_3 = 4,
+
+            Channel_4 = 8
+        };
+
+        public class LedBarRGBColor
+        {
+            public uint RGB_RedComponent;
+            public uint RGB_GreenComponent;
+            public uint RGB_BlueComponent;
+
+            /// <summary>
+            /// Components above 255 are clamped to 255, so each value always fits in one byte; for
+            /// example 300 becomes 255.
+            /// </summary>
+            public LedBarRGBColor(uint red, uint green, uint blue)
+            {
+                if (red <= 255)
+                {
+                    RGB_RedComponent = red;
+                }
+                else
+                {
+                    RGB_RedComponent = 255;
+                }
+
+                if (green <= 255)
+                {
+                    RGB_GreenComponent = green;
+                }
+                else
+                {
+                    RGB_GreenComponent = 255;
+                }
+
+                if (blue <= 255)
+                {
+                    RGB_BlueComponent = blue;
+                }
+                else
+                {
+                    RGB_BlueComponent = 255;
+                }
+
+            }//LedBarRGBColor
+
+        }//LedBarRGBColor
+
+
+
+        public enum OnOffFlash : byte
+        {
+            Off = 0,
+
+            On = 1,
+
+            SlowBlinking = 2,
+
+            FastBlinking = 4
+        };
+
+        /// <summary>
+        /// Led channel number
+        /// </summary>
+        public List<LedBarChannel> LedChannels;
+
+        public OnOffFlash OnOffLed;
+
+        public LedBarRGBColor LedBarRGBColorValue;
+
+        /// <summary>
+        ///Reset LED on channels from previous state if they were ON or blinking..
+        /// </summary>
+        public bool ResetPreviousState;
+
+        internal uint CombineChannelMask()
+        {
+            UInt32 channelMask = 0;
+            // An empty list gives mask 0; duplicates do not change the mask because OR is
+            // idempotent.
+            foreach (LedBarChannel LedBarChannel in LedChannels)
+            {
+                channelMask |= (uint)LedBarChannel;
+            }
+
+            return channelMask;
+        }
+
+        internal App.Dithering.ScannerHelpers.ScanJobHeader BuildLedState()
+        {
+            // The LED state reuses the scan job header layout; each setting goes into a field
+            // whose name is unrelated to its meaning.
+            App.Dithering.ScannerHelpers.ScanJobHeader ledState = default(App.Dithering.ScannerHelpers.ScanJobHeader);
+
+            // Channel mask goes in Length, for example channels 1 and 3 give 1 | 4 = 5.
+            ledState.Length = CombineChannelMask();
+            switch (OnOffLed)
+            {
+                case OnOffFlash.On:
+                    ledState.Source = App.Dithering.ScannerHelpers.ScanSource.Transparency;
+                    break;
+
+                case OnOffFlash.Off:
+                    ledState.Source = App.Dithering.ScannerHelpers.ScanSource.Feeder;
+                    break;
+
+                case OnOffFlash.SlowBlinking:
+                    ledState.Source = App.Dithering.ScannerHelpers.ScanSource.Duplex;
+                    break;
+
+                case OnOffFlash.FastBlinking:
+                    ledState.Source = App.Dithering.ScannerHelpers.ScanSource.Flatbed;
+                    break;
+
+                // OnOffFlash is a plain enum, so a cast from any other byte value reaches here and
+                // is rejected.
+                default:
+                    throw new BraraRiaException(BraraRiaException.ScannerError.ERR_NULL_OR_INVALID_PARAM,
+                        string.Format("Invalid OnOff/Flash value in {0}", OnOffLed));
+                
+            }
+
+            // True becomes 1 and false becomes 0.
+            ledState.Offset = Convert.ToUInt32(ResetPreviousState);
+
+            // These byte casts never truncate because the color constructor clamps each component
+            // to 255.
+            ledState.Brightness = (byte)LedBarRGBColorValue.RGB_RedComponent;
+            ledState.Contrast = (byte)LedBarRGBColorValue.RGB_GreenComponent;
+            ledState.Threshold = (byte)LedBarRGBColorValue.RGB_BlueComponent;
+
+            return ledState;
+
+        }//BuildLedState
+
+    }//LedBarSetting
+
+
+}//Custom.ObdaRix

@@ -1,0 +1,93 @@
+using App.Dithering;
+namespace Custom.ObdaRix {
+    /// <summary>
+    /// Crop settings as exposed publicly. The default threshold of 127 is the midpoint of the byte
+    /// range.
+    /// </summary>
+    public class CropParameters {
+        public byte bCropThreshold;
+        public CropParameters.CropPrecision cropPrecision;
+        public CropParameters() {
+            bCropThreshold = 127;
+            cropPrecision = CropParameters.CropPrecision.NORMAL;
+        }
+        /// <summary>
+        /// Each native state maps to one precision level. An unlisted state leaves cropPrecision at
+        /// its default of NORMAL, because the enum's zero value is NORMAL.
+        /// </summary>
+        internal CropParameters(App.Dithering.ScannerHelpers.ScanDeviceInfo info) {
+            bCropThreshold = info.Id;
+            switch (info.State) {
+            default:
+                return;
+            case App.Dithering.ScannerHelpers.ScanState.Scanning:
+                cropPrecision = CropParameters.CropPrecision.LOW;
+                return;
+            case App.Dithering.ScannerHelpers.ScanState.Idle:
+                cropPrecision = CropParameters.CropPrecision.NORMAL;
+                return;
+            case App.Dithering.ScannerHelpers.ScanState.Paused:
+                cropPrecision = CropParameters.CropPrecision.HIGHT;
+                return;
+            case App.Dithering.ScannerHelpers.ScanState.Completed:
+                cropPrecision = CropParameters.CropPrecision.VERYHIGHT;
+                return;
+            }
+        }
+        /// <summary>
+        /// This is the inverse of the mapping in the constructor. An undefined precision value
+        /// leaves State at the zero value of the native struct.
+        /// </summary>
+        internal App.Dithering.ScannerHelpers.ScanDeviceInfo ToNative() {
+            App.Dithering.ScannerHelpers.ScanDeviceInfo native = default(App.Dithering.ScannerHelpers.ScanDeviceInfo);
+            native.Id = bCropThreshold;
+            switch (cropPrecision) {
+            case CropParameters.CropPrecision.NORMAL:
+                native.State = App.Dithering.ScannerHelpers.ScanState.Idle;
+                break;
+            case CropParameters.CropPrecision.LOW:
+                native.State = App.Dithering.ScannerHelpers.ScanState.Scanning;
+                break;
+            case CropParameters.CropPrecision.HIGHT:
+                native.State = App.Dithering.ScannerHelpers.ScanState.Paused;
+                break;
+            case CropParameters.CropPrecision.VERYHIGHT:
+                native.State = App.Dithering.ScannerHelpers.ScanState.Completed;
+                break;
+            }
+            return native;
+        }
+        public enum CropPrecision : int {
+            NORMAL = 0,
+            LOW = 1,
+            HIGHT = 2,
+            VERYHIGHT = 3,
+        }
+    }
+    /// <summary>
+    /// Settings for the ultrasonic double-feed sensor. Each byte is copied one-to-one into the
+    /// native status block's Ready, Busy and Error fields, in both directions.
+    /// </summary>
+    public class ScannerUltrasonicParameters {
+        public byte PeakFilter;
+        public byte ADCThreshold;
+        public byte SpaceThreshold;
+        public ScannerUltrasonicParameters() {
+            PeakFilter = 0;
+            ADCThreshold = 0;
+            SpaceThreshold = 0;
+        }
+        internal ScannerUltrasonicParameters(App.Dithering.ScannerHelpers.ScanStatusBlock status) {
+            PeakFilter = status.Ready;
+            ADCThreshold = status.Busy;
+            SpaceThreshold = status.Error;
+        }
+        internal App.Dithering.ScannerHelpers.ScanStatusBlock ToNative() {
+            App.Dithering.ScannerHelpers.ScanStatusBlock native = default(App.Dithering.ScannerHelpers.ScanStatusBlock);
+            native.Ready = PeakFilter;
+            native.Busy = ADCThreshold;
+            native.Error = SpaceThreshold;
+            return native;
+        }
+    }
+}
