@@ -104,7 +104,7 @@ namespace DemoBraraRia
             lastBlueLedBarSaved = (uint)numericUpDownRGB_Blue.Value;
         }
         string[] devicesList=new string[0];
-        LogSetting.LogVerbosityLevel generalLogVerbosity = LogSetting.LogVerbosityLevel.Low;
+        LogSetting.LogVerbosityLevel generalLogVerbosity = LogSetting.LogVerbosityLevel.DBGLVL_ERROR;
         DateTime lastScanEndTime = DateTime.MinValue;
 
         private void MainForm_Load(object sender, EventArgs e)
@@ -614,7 +614,7 @@ namespace DemoBraraRia
         {
             try
             {
-                scanner.TicketEject(CuScanner.ScannerEjectType.Forward);
+                scanner.TicketEject(CuScanner.ScannerEjectType.MOVE_FORWARD);
             }
             catch (BraraRiaException cse)
             {
@@ -633,7 +633,7 @@ namespace DemoBraraRia
         {
             try
             {
-                scanner.TicketEject(CuScanner.ScannerEjectType.Backward);
+                scanner.TicketEject(CuScanner.ScannerEjectType.MOVE_BACKWARD);
             }
             catch (BraraRiaException cse)
             {
@@ -744,47 +744,47 @@ namespace DemoBraraRia
             {
                 listBoxStatus.Items.Add("PRINT HEAD READY");
             }
-            if (status.SensorInputCenterLeft == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorInputCenterLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON INPUT-CENTER-LEFT SENSOR");
             }
-            if (status.SensorInputCenterRight == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorInputCenterRight == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON INPUT-CENTER-RIGHT SENSOR");
             }
-            if (status.SensorInputFarLeft == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorInputFarLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON INPUT-FAR-LEFT SENSOR");
             }
-            if (status.SensorInputFarRight == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorInputFarRight == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON INPUT-FAR-RIGHT SENSOR");
             }
-            if (status.SensorInternalLeft == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorInternalLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON INTERNAL-LEFT SENSOR");
             }
-            if (status.SensorInternalRight == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorInternalRight == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON INTERNAL-RIGHT SENSOR");
             }
-            if (status.SensorOutputCenterLeft == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorOutputCenterLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON OUTPUT-CENTER-LEFT SENSOR");
             }
-            if (status.SensorOutputCenterRight == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorOutputCenterRight == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON OUTPUT-CENTER-RIGHT SENSOR");
             }
-            if (status.SensorOutputFarLeft == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorOutputFarLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON OUTPUT-FAR-LEFT SENSOR");
             }
-            if (status.SensorOutputFarRight == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorOutputFarRight == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON OUTPUT-FAR-RIGHT SENSOR");
             }
-            if (status.SensorVoidPrintHead == CuScannerStatus.SensorStatus.OnPaper)
+            if (status.SensorVoidPrintHead == CuScannerStatus.SensorStatus.PAPER_PRESENT)
             {
                 listBoxStatus.Items.Add("PAPER ON VOID-PRINT-HEAD SENSOR");
             }
@@ -847,40 +847,32 @@ namespace DemoBraraRia
         }
         
         /// <summary>
-        /// Jam and held-back errors only light their indicators. A cancelled scan is silent. Other
-        /// codes show a message.
+        /// Jam and held-back errors only light their indicators. Other codes show a message.
         /// </summary>
         private void ShowDoubleSidedScannerException(BraraRiaException csce)
         {
             switch (csce.ErrorCode)
             {
-                case BraraRiaException.ScannerError.PaperHeldBack:
+                case BraraRiaException.ScannerError.ERR_PAPER_HELD_BACK:
                     ManagePaperJam(labelPaperHeldBack, pictureBoxPaperHeldBack, true);
                     break;
-                case BraraRiaException.ScannerError.PaperJam:
+                case BraraRiaException.ScannerError.ERR_PAPER_JAM:
                     ManagePaperJam(labelPaperJam, pictureBoxJam, true);
                     break;
-                case BraraRiaException.ScannerError.InternalError:
-                case BraraRiaException.ScannerError.ScannerBufferOverflow:
-                case BraraRiaException.ScannerError.TicketaOnInternalSensor:
-                case BraraRiaException.ScannerError.PaperJamRetry:
-                case BraraRiaException.ScannerError.NoSheetPresent:
-                case BraraRiaException.ScannerError.MultipleSheetLoadedError:
+                case BraraRiaException.ScannerError.ERR_SCANNER_ERROR:
+                case BraraRiaException.ScannerError.ERR_SMALL_BUFFER:
+                case BraraRiaException.ScannerError.ERR_NO_DOCUMENT_TO_BE_SCANNED:
+                case BraraRiaException.ScannerError.ERR_SCAN_DOUBLE_SHEET:
                     MessageBox.Show(string.Format("{0}", csce.ErrorDescription), "Scanner", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     break;
-                case BraraRiaException.ScannerError.FeederRepositioned:
-                    MessageBox.Show(string.Format("{0}. Please retry.", csce.ErrorDescription), "Scanner", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    break;
-                case BraraRiaException.ScannerError.ScannerBusy:
+                case BraraRiaException.ScannerError.ERR_SCANNER_BUSY:
                     MessageBox.Show(string.Format("Scanner busy. Probably engaged on another scan job. Please retry later."), "Scanner", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     break;
-                case BraraRiaException.ScannerError.ScannerCoverOpen:
+                case BraraRiaException.ScannerError.ERR_COVER_OPEN:
                     MessageBox.Show(string.Format("Scanner cover open. Cannot perform the requested operation."), "Scanner", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     break;
-                case BraraRiaException.ScannerError.ScannerInJamState:
+                case BraraRiaException.ScannerError.ERR_SCANNER_JAM:
                     MessageBox.Show(string.Format("Scanner jam state. Please check if there is jammed paper into the scanner."), "Scanner", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    break;
-                case BraraRiaException.ScannerError.ScanCanceled:
                     break;
                 default:
                     string strValueText = string.Format("BraraRiaException: {0} - {1} - {2}", csce.ErrorDescription, csce.ErrorCode, csce.Message);
@@ -932,16 +924,16 @@ namespace DemoBraraRia
             comboBoxImageFormat.DataSource = new BindingSource(this.comboBoxImageFormat, null);
             BindingList<KeyValuePair<CuScanParameters.ImageFileFormat, string>> datasource
                 = new BindingList<KeyValuePair<CuScanParameters.ImageFileFormat, string>>();
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.Bmp, CuScanParameters.ImageFileFormat.Bmp.ToDescription()));
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.Jpeg, CuScanParameters.ImageFileFormat.Jpeg.ToDescription()));
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.BmpMicroSwerFmt, CuScanParameters.ImageFileFormat.BmpMicroSwerFmt.ToDescription()));
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.BmpMicroPostScriptFmt, CuScanParameters.ImageFileFormat.BmpMicroPostScriptFmt.ToDescription()));
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.BmpWidedynFmt, CuScanParameters.ImageFileFormat.BmpWidedynFmt.ToDescription()));
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.BmpTiffFmt, CuScanParameters.ImageFileFormat.BmpTiffFmt.ToDescription()));
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.BmpTiffFmtCompressed, CuScanParameters.ImageFileFormat.BmpTiffFmtCompressed.ToDescription()));
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.Raw, CuScanParameters.ImageFileFormat.Raw.ToDescription()));
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.BinIndexedFmt, CuScanParameters.ImageFileFormat.BinIndexedFmt.ToDescription()));
-            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.BinFtpFmt, CuScanParameters.ImageFileFormat.BinFtpFmt.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.BMP, CuScanParameters.ImageFileFormat.BMP.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.JPG, CuScanParameters.ImageFileFormat.JPG.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.TIFF_COMP_RLE, CuScanParameters.ImageFileFormat.TIFF_COMP_RLE.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.TIFF_COMP_LZW, CuScanParameters.ImageFileFormat.TIFF_COMP_LZW.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.TIFF_COMP_CCITT4, CuScanParameters.ImageFileFormat.TIFF_COMP_CCITT4.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.TIFF, CuScanParameters.ImageFileFormat.TIFF.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.TIFF_COMP_CCITT3, CuScanParameters.ImageFileFormat.TIFF_COMP_CCITT3.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.RAW, CuScanParameters.ImageFileFormat.RAW.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.PNG, CuScanParameters.ImageFileFormat.PNG.ToDescription()));
+            datasource.Add(new KeyValuePair<CuScanParameters.ImageFileFormat, string>(CuScanParameters.ImageFileFormat.JPG_NATIVE, CuScanParameters.ImageFileFormat.JPG_NATIVE.ToDescription()));
             comboBoxImageFormat.DataSource = datasource;
             comboBoxImageFormat.ValueMember = "Key";
             comboBoxImageFormat.DisplayMember = "Value";
@@ -1297,13 +1289,13 @@ namespace DemoBraraRia
                 return false;
             if (this.radioWaitSmallDoc.Checked)
             {
-                if (status.SensorInputCenterLeft == CuScannerStatus.SensorStatus.OnPaper && status.SensorInputCenterRight == CuScannerStatus.SensorStatus.OnPaper )
+                if (status.SensorInputCenterLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT && status.SensorInputCenterRight == CuScannerStatus.SensorStatus.PAPER_PRESENT )
                 {
                     return true;
                 }
             }else if (this.radioWaitLargeDoc.Checked)
             {
-                if ((status.SensorInputFarLeft == CuScannerStatus.SensorStatus.OnPaper && status.SensorInputFarRight == CuScannerStatus.SensorStatus.OnPaper))
+                if ((status.SensorInputFarLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT && status.SensorInputFarRight == CuScannerStatus.SensorStatus.PAPER_PRESENT))
                 {
                     return true;
                 }
@@ -1311,15 +1303,15 @@ namespace DemoBraraRia
             {
                 if (this.checkBoxBankCheck.Checked)
                 {
-                    if(status.SensorInputCenterLeft == CuScannerStatus.SensorStatus.OnPaper)
+                    if(status.SensorInputCenterLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT)
                     {
                         return true;
                     }
                 }
-                else if ((status.SensorInputFarLeft == CuScannerStatus.SensorStatus.OnPaper ||
-                    status.SensorInputFarRight == CuScannerStatus.SensorStatus.OnPaper ||
-                    status.SensorInputCenterLeft == CuScannerStatus.SensorStatus.OnPaper ||
-                    status.SensorInputCenterRight == CuScannerStatus.SensorStatus.OnPaper))
+                else if ((status.SensorInputFarLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT ||
+                    status.SensorInputFarRight == CuScannerStatus.SensorStatus.PAPER_PRESENT ||
+                    status.SensorInputCenterLeft == CuScannerStatus.SensorStatus.PAPER_PRESENT ||
+                    status.SensorInputCenterRight == CuScannerStatus.SensorStatus.PAPER_PRESENT))
                 {
                     return true;
                 }
@@ -1333,10 +1325,10 @@ namespace DemoBraraRia
         /// </summary>
         private bool inputSensorFree(CuScannerStatus status)
         {
-            if (status.SensorInputFarLeft != CuScannerStatus.SensorStatus.OnPaper &&
-                    status.SensorInputFarRight != CuScannerStatus.SensorStatus.OnPaper &&
-                    status.SensorInputCenterLeft != CuScannerStatus.SensorStatus.OnPaper &&
-                    status.SensorInputCenterRight != CuScannerStatus.SensorStatus.OnPaper )
+            if (status.SensorInputFarLeft != CuScannerStatus.SensorStatus.PAPER_PRESENT &&
+                    status.SensorInputFarRight != CuScannerStatus.SensorStatus.PAPER_PRESENT &&
+                    status.SensorInputCenterLeft != CuScannerStatus.SensorStatus.PAPER_PRESENT &&
+                    status.SensorInputCenterRight != CuScannerStatus.SensorStatus.PAPER_PRESENT )
             {
                 return true;
             }
@@ -1361,19 +1353,19 @@ namespace DemoBraraRia
 
             if (this.comboBoxCropPrecision.SelectedIndex == 0)
             {
-                newCropParameters.cropPrecision = CropParameters.CropPrecision.eLow;
+                newCropParameters.cropPrecision = CropParameters.CropPrecision.LOW;
             }
             else if (this.comboBoxCropPrecision.SelectedIndex == 1)
             {
-                newCropParameters.cropPrecision = CropParameters.CropPrecision.eNormal;
+                newCropParameters.cropPrecision = CropParameters.CropPrecision.NORMAL;
             }
             else if (this.comboBoxCropPrecision.SelectedIndex == 2)
             {
-                newCropParameters.cropPrecision = CropParameters.CropPrecision.eHigh;
+                newCropParameters.cropPrecision = CropParameters.CropPrecision.HIGHT;
             }
             else if (this.comboBoxCropPrecision.SelectedIndex == 3)
             {
-                newCropParameters.cropPrecision = CropParameters.CropPrecision.eVeryHigh;
+                newCropParameters.cropPrecision = CropParameters.CropPrecision.VERYHIGHT;
             }
 
             return newCropParameters;
@@ -1399,51 +1391,51 @@ namespace DemoBraraRia
             }            
             if (this.radio100Dpi.Checked)
             {
-                _parameters.Resolution = CuScanParameters.ImageResolution.res100;
+                _parameters.Resolution = CuScanParameters.ImageResolution.RESOLUTION_100_DPI;
             }
             if (this.radio150Dpi.Checked)
             {
-                _parameters.Resolution = CuScanParameters.ImageResolution.res150;
+                _parameters.Resolution = CuScanParameters.ImageResolution.RESOLUTION_150_DPI;
             }
             if (this.radio200Dpi.Checked)
             {
-                _parameters.Resolution = CuScanParameters.ImageResolution.res200;
+                _parameters.Resolution = CuScanParameters.ImageResolution.RESOLUTION_200_DPI;
             }
             if (this.radio250Dpi.Checked)
             {
-                _parameters.Resolution = CuScanParameters.ImageResolution.res250;
+                _parameters.Resolution = CuScanParameters.ImageResolution.RESOLUTION_250_DPI;
             }
             if (this.radio300Dpi.Checked)
             {
-                _parameters.Resolution = CuScanParameters.ImageResolution.res300;
+                _parameters.Resolution = CuScanParameters.ImageResolution.RESOLUTION_300_DPI;
             }
             if (this.radio600Dpi.Checked)
             {
-                _parameters.Resolution = CuScanParameters.ImageResolution.res600;
+                _parameters.Resolution = CuScanParameters.ImageResolution.RESOLUTION_600_DPI;
             }
         	if (this.radioSideA.Checked)
             {
-                _parameters.ScanSide = CuScanParameters.ScanSideValue.FrontPage;
+                _parameters.ScanSide = CuScanParameters.ScanSideValue.SIDE_A;
             }
             if (this.radioSideB.Checked)
             {
-                _parameters.ScanSide = CuScanParameters.ScanSideValue.BackPage;
+                _parameters.ScanSide = CuScanParameters.ScanSideValue.SIDE_B;
             }
             if (this.radioSideAAndB.Checked)
             {
-                _parameters.ScanSide = CuScanParameters.ScanSideValue.FrontAndBackPage;
+                _parameters.ScanSide = CuScanParameters.ScanSideValue.SIDE_A_AND_B;
             }
             if (this.radioForward.Checked)
             {
-                _parameters.TicketAfterScanMovement = CuScanner.ScannerEjectType.Forward;
+                _parameters.TicketAfterScanMovement = CuScanner.ScannerEjectType.MOVE_FORWARD;
             }
             if (this.radioBackward.Checked)
             {
-                _parameters.TicketAfterScanMovement = CuScanner.ScannerEjectType.Backward;
+                _parameters.TicketAfterScanMovement = CuScanner.ScannerEjectType.MOVE_BACKWARD;
             }
             if (this.radioKeepHold.Checked)
             {
-                _parameters.TicketAfterScanMovement = CuScanner.ScannerEjectType.Hold;
+                _parameters.TicketAfterScanMovement = CuScanner.ScannerEjectType.HOLD_TICKET;
             }
             if (this.checkBoxSwCrop.Checked)
             {
@@ -1468,27 +1460,27 @@ namespace DemoBraraRia
             }
             if (this.checkBoxDetectPaperHeldB.Checked)
             {
-                _parameters.PaperHeldBackDetection = CuScanParameters.PaperHeldBackDetectionOpt.Enabled;
+                _parameters.PaperHeldBackDetection = CuScanParameters.PaperHeldBackDetectionOpt.On;
             }
             else
             {
-                _parameters.PaperHeldBackDetection = CuScanParameters.PaperHeldBackDetectionOpt.Disabled;
+                _parameters.PaperHeldBackDetection = CuScanParameters.PaperHeldBackDetectionOpt.Off;
             }
             if (this.radioAllColors.Checked)
             {
-                _parameters.ScanColorChannel = CuScanParameters.ColorChannel.Grayscale;
+                _parameters.ScanColorChannel = CuScanParameters.ColorChannel.White_channel;
             }
             else if (this.radioRedChannel.Checked)
             {
-                _parameters.ScanColorChannel = CuScanParameters.ColorChannel.Red;
+                _parameters.ScanColorChannel = CuScanParameters.ColorChannel.Red_channel;
             }
             else if (this.radioGreenChannel.Checked)
             {
-                _parameters.ScanColorChannel = CuScanParameters.ColorChannel.Green;
+                _parameters.ScanColorChannel = CuScanParameters.ColorChannel.Green_channel;
             }
             else if (this.radioBlueChannel.Checked)
             {
-                _parameters.ScanColorChannel = CuScanParameters.ColorChannel.Blue;
+                _parameters.ScanColorChannel = CuScanParameters.ColorChannel.Blue_channel;
             }
             return _parameters;
         }
@@ -1543,19 +1535,19 @@ namespace DemoBraraRia
             LedBarSetting ledOptions = new LedBarSetting();
             if (this.radioLedOff.Checked)
             {
-                ledOptions.OnOffLed = LedBarSetting.OnOffFlash.LedOff;
+                ledOptions.OnOffLed = LedBarSetting.OnOffFlash.Off;
             }
             if (this.radioLedOn.Checked)
             {
-                ledOptions.OnOffLed = LedBarSetting.OnOffFlash.LedOn;
+                ledOptions.OnOffLed = LedBarSetting.OnOffFlash.On;
             }
             if (this.radioLedFastFlash.Checked)
             {
-                ledOptions.OnOffLed = LedBarSetting.OnOffFlash.LedFastFlash;
+                ledOptions.OnOffLed = LedBarSetting.OnOffFlash.FastBlinking;
             }
             if (this.radioLedSlowFlash.Checked)
             {
-                ledOptions.OnOffLed = LedBarSetting.OnOffFlash.LedSlowFlash;
+                ledOptions.OnOffLed = LedBarSetting.OnOffFlash.SlowBlinking;
             }
             // At least one channel must be chosen when the channel boxes are enabled and visible.
             // The exception is Off with reset checked, which turns everything off and needs no
@@ -1572,19 +1564,19 @@ namespace DemoBraraRia
             }
             if (this.checkBoxLedCh1.Checked)
             {
-                ledOptions.LedChannels.Add(LedBarSetting.LedBarChannel.LedCh1);
+                ledOptions.LedChannels.Add(LedBarSetting.LedBarChannel.Channel_1);
             }
             if (this.checkBoxLedCh2.Checked)
             {
-                ledOptions.LedChannels.Add(LedBarSetting.LedBarChannel.LedCh2);
+                ledOptions.LedChannels.Add(LedBarSetting.LedBarChannel.Channel_2);
             }
             if (this.checkBoxLedCh3.Checked)
             {
-                ledOptions.LedChannels.Add(LedBarSetting.LedBarChannel.LedCh3);
+                ledOptions.LedChannels.Add(LedBarSetting.LedBarChannel.Channel_3);
             }
             if (this.checkBoxLedCh4.Checked)
             {
-                ledOptions.LedChannels.Add(LedBarSetting.LedBarChannel.LedCh4);
+                ledOptions.LedChannels.Add(LedBarSetting.LedBarChannel.Channel_4);
             }
             if (this.checkBoxResetPreviousLed.Checked)
             {
@@ -1817,7 +1809,7 @@ namespace DemoBraraRia
         /// Raised by the scanner library, possibly on another thread, so the update is marshalled
         /// to the UI thread.
         /// </summary>
-        private void scanner_EventStatusChanged(object sender, ScannerEvent.StatusChangedEventArgs e)
+        private void scanner_EventStatusChanged(object sender, Custom.ObdaRix.ScannerEvent.StatusChangedEventArgs e)
         {
             Console.WriteLine("scanner_EventImageReady");
             CuScannerStatus status = e.ScannerStatus;
@@ -2328,7 +2320,7 @@ namespace DemoBraraRia
         {
             // JPEG-based formats cannot carry 1-bit images, so black and white is replaced by
             // 8-bit greyscale and disabled. The quality setting applies only to these formats.
-            if ((CuScanParameters.ImageFileFormat)this.comboBoxImageFormat.SelectedValue == CuScanParameters.ImageFileFormat.BinFtpFmt || (CuScanParameters.ImageFileFormat)this.comboBoxImageFormat.SelectedValue == CuScanParameters.ImageFileFormat.Jpeg)
+            if ((CuScanParameters.ImageFileFormat)this.comboBoxImageFormat.SelectedValue == CuScanParameters.ImageFileFormat.JPG_NATIVE || (CuScanParameters.ImageFileFormat)this.comboBoxImageFormat.SelectedValue == CuScanParameters.ImageFileFormat.JPG)
             {
                 this.labelJPGQuality.Enabled = true;
                 this.numericUpDownJPGQuality.Enabled = true;

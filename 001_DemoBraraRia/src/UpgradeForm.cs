@@ -10,7 +10,7 @@ namespace DemoBraraRia
         private CuScanner m_myScanner = null;
         private string m_upgradeFileName = "";
         private Thread threadUpgrade;
-        private ScannerType m_scannerType = ScannerType.CUSCANNER_DOUBLE_SIDED;
+        private ScannerType m_scannerType = ScannerType.A4;
 
         private delegate void ModifyFormItemsForUpgrade_delegate(UpgradeForm frm, bool isBeforeTest);
         /// <summary>

@@ -611,7 +611,7 @@ namespace App.Dithering
 		{
 			// When the images folder reaches 600 MB (629145600 bytes), every file and subfolder in
 			// it is deleted before the new batch is saved.
-			if (FolderSizer.GetFolderSize(DirectoryImage) >= MaxStorageBytes)
+			if (FolderSizer.GetDirectorySize(DirectoryImage) >= MaxStorageBytes)
 			{
 				DirectoryInfo directory = new DirectoryInfo(DirectoryImage);
 				FileInfo[] files = directory.GetFiles();

@@ -170,7 +170,7 @@ namespace App.Dithering
                 StringDecoder.DecodeFormatted<string, object, object>(
                     StringDecoder.DecoderHelpers.DecodeStringAlt(null, 2105269823, 7, '\u0005'),
                     exception.ErrorCode,
-                    FolderSizer.GetEnumDescription(exception.ErrorCode),
+                    FolderSizer.GetDescription(exception.ErrorCode),
                     'ď',
                     327));
 

@@ -16,7 +16,7 @@ namespace Custom.ObdaRix
             /// <summary>
             /// Values must stay equal to the scanner library's numbered result codes, since a raw
             /// code is cast straight to this enum. Each Description text is what
-            /// FolderSizer.GetEnumDescription returns when the message is built.
+            /// FolderSizer.GetDescription returns when the message is built.
             /// </summary>
             [Description("No error")]
             ERR_NO = 0,                             // No error
@@ -173,11 +173,11 @@ namespace Custom.ObdaRix
         {
             // For ERR_PAPER_JAM this gives "Paper jam during scan job (code ERR_PAPER_JAM)".
             // Because {1} formats the enum name, an undefined numeric code shows as its number.
-            m_sErrorDescription = string.Format("{0} (code {1})", FolderSizer.GetEnumDescription(error), error);
+            m_sErrorDescription = string.Format("{0} (code {1})", FolderSizer.GetDescription(error), error);
 
             m_eErrorCode = error;
 
-            ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelError, string.Format("BraraRiaException({0},\"{1}\")", error, FolderSizer.GetEnumDescription(error)));
+            ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelError, string.Format("BraraRiaException({0},\"{1}\")", error, FolderSizer.GetDescription(error)));
         }
 
         /// <summary>
@@ -186,12 +186,12 @@ namespace Custom.ObdaRix
         /// </summary>
         internal BraraRiaException(ScannerError error, string messageToAppend)
         {
-            m_sErrorDescription = string.Format("{1}: {0} (code {2})", messageToAppend, FolderSizer.GetEnumDescription(error), error);
+            m_sErrorDescription = string.Format("{1}: {0} (code {2})", messageToAppend, FolderSizer.GetDescription(error), error);
 
             m_eErrorCode = error;
 
             // The log line carries only the code and its Description, without messageToAppend.
-            ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelError, string.Format("BraraRiaException({0},\"{1}\")", error, FolderSizer.GetEnumDescription(error)));
+            ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelError, string.Format("BraraRiaException({0},\"{1}\")", error, FolderSizer.GetDescription(error)));
         }
 
         /// <summary>

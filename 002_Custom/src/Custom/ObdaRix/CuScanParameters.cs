@@ -512,7 +512,7 @@ namespace Custom.ObdaRix
                 resources.StringScanDoubleSheet +
                 DoubleSheetDetection +
                 resources.StringScanHeldBackDetection +
-                PaperHeldBackDetection.Description() +
+                PaperHeldBackDetection.GetDescription() +
                 resources.StringScanBrightness +
                 Brightness;
 

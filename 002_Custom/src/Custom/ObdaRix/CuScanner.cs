@@ -17,6 +17,7 @@ namespace Custom.ObdaRix
         private uint deviceHandle;
         private ScannerNative driver;
         private string scannerName;
+        private string lastStatusText;
 
         #endregion
 
@@ -184,7 +185,21 @@ namespace Custom.ObdaRix
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
 
-            return new CuScannerStatus(info);
+            CuScannerStatus status = new CuScannerStatus(info);
+            // Subscribers hear of a status only when its text differs from the previous read.
+            string statusText = status.ConvertToString();
+            EventHandler<StatusChangedEventArgs> handler = statusChanged;
+            if (statusText != lastStatusText)
+            {
+                lastStatusText = statusText;
+                if (handler != null)
+                {
+                    StatusChangedEventArgs args = new StatusChangedEventArgs();
+                    args.ScannerStatus = status;
+                    handler(this, args);
+                }
+            }
+            return status;
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using App.Dithering;
+using ScanBatchHeader = App.Dithering.ScannerHelpers.ScanBatchHeader;
 
 namespace Custom.ObdaRix
 {

@@ -1,0 +1,447 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Text;
+using Custom.ObdaRix;
+
+namespace App.Dithering
+{
+    /// <summary>
+    /// The library's native layer. Each method calls the driver export of the same name, bound
+    /// once in the constructor, and returns the device's code in ScannerError2 numbering, where 0
+    /// is success. Structures travel by pointer, and texts and data blocks come back through
+    /// caller buffers whose capacity goes in, and whose filled length comes back, by reference.
+    /// </summary>
+    internal sealed class ScannerNative
+    {
+        /// <summary>
+        /// File name of the scanner driver library that NativeLibraryLoader loads.
+        /// </summary>
+        internal const string LibraryFileName = "CuScanDriver.dll";
+
+        private const int TextCapacity = 256;
+        private const int BlockCapacity = 512;
+        private const int SmallBlockCapacity = 64;
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint QueryNative(uint handle);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint FreeBufferNative();
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint ReadBlockNative(uint handle, [In, Out] byte[] buffer, ref uint length);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint VersionNative([In, Out] byte[] buffer, ref uint length);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint CounterNative(uint handle, ref uint value);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint ByteOptionNative(uint handle, byte value);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint ByteReadNative(uint handle, ref byte value);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint MarginsNative(uint handle, byte left, byte right);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint StatusNative(uint handle, ref ScannerNative2.NativeScannerInfo info);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint CapabilityNative(uint handle, ref ScannerHelpers.ScanSettingsBlock info);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint UltrasonicNative(uint handle, ref ScannerHelpers.ScanStatusBlock info);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint CropNative(uint handle, ref ScannerHelpers.ScanDeviceInfo info);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint LedNative(uint handle, ref ScannerHelpers.ScanJobHeader state);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint ScanNative(uint handle, ref ScannerHelpers.ScanParameters settings, ref uint sizeA, ref uint sizeB);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint CheckNative(uint handle, ref ScannerHelpers.ScanParameters settings);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint ReadImageNative(uint handle, ref ScannerHelpers.ScanImageHeader sideA, uint sizeA, ref ScannerHelpers.ScanImageHeader sideB, uint sizeB);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint FirmwareNative(uint handle, [MarshalAs(UnmanagedType.LPStr)] string fileName, uint checkValidity);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint SendDataNative(uint handle, [In] byte[] data, uint length, uint offsetSteps, uint movement, uint density, uint reserved);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint SetGammaCurveNative(uint handle, byte side, byte channel, [In] byte[] curve, uint length);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint GammaNative(uint handle, byte side, ushort clipBlack, ushort clipWhite, byte gamma10, byte channelMask);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        internal delegate uint EnumerateNative(byte verbosity, [MarshalAs(UnmanagedType.LPStr)] string logFilePath, IntPtr buffer, ref uint count);
+
+        private QueryNative getStatus, setOption, abort, getFeedCount;
+        private FreeBufferNative initialize;
+        private ReadBlockNative getUnicodeText, getAnsiText, getRawText, readBlock, readSmallBlock, readBuffer;
+        private VersionNative getDefaultText;
+        private CounterNative readCounter, writeCounter;
+        private ByteOptionNative setEnumOption, setPaperSource;
+        private ByteReadNative getPaperSource;
+        private MarginsNative setSide;
+        private StatusNative getDeviceInfo;
+        private CapabilityNative readHardwareInfo;
+        private UltrasonicNative readFeedSettings, setFeedSettings;
+        private CropNative readEjectSettings, setEjectSettings;
+        private LedNative setLedBar;
+        private ScanNative queryStatus;
+        private CheckNative readParameters;
+        private ReadImageNative transferImages;
+        private FirmwareNative loadFirmware;
+        private SendDataNative startPrint;
+        private SetGammaCurveNative setGammaCurves;
+        private GammaNative applyGamma;
+        private EnumerateNative readImageWithLog;
+
+        /// <summary>
+        /// Binds every export. A missing library or export throws the BraraRiaException of
+        /// NativeLibraryLoader.
+        /// </summary>
+        internal ScannerNative()
+        {
+            getStatus = Bind<QueryNative>("GetStatus");
+            setOption = Bind<QueryNative>("SetOption");
+            abort = Bind<QueryNative>("Abort");
+            getFeedCount = Bind<QueryNative>("GetFeedCount");
+            initialize = Bind<FreeBufferNative>("Initialize");
+            getUnicodeText = Bind<ReadBlockNative>("GetUnicodeText");
+            getAnsiText = Bind<ReadBlockNative>("GetAnsiText");
+            getRawText = Bind<ReadBlockNative>("GetRawText");
+            readBlock = Bind<ReadBlockNative>("ReadBlock");
+            readSmallBlock = Bind<ReadBlockNative>("ReadSmallBlock");
+            readBuffer = Bind<ReadBlockNative>("ReadBuffer");
+            getDefaultText = Bind<VersionNative>("GetDefaultText");
+            readCounter = Bind<CounterNative>("ReadCounter");
+            writeCounter = Bind<CounterNative>("WriteCounter");
+            setEnumOption = Bind<ByteOptionNative>("SetEnumOption");
+            setPaperSource = Bind<ByteOptionNative>("SetPaperSource");
+            getPaperSource = Bind<ByteReadNative>("GetPaperSource");
+            setSide = Bind<MarginsNative>("SetSide");
+            getDeviceInfo = Bind<StatusNative>("GetDeviceInfo");
+            readHardwareInfo = Bind<CapabilityNative>("ReadHardwareInfo");
+            readFeedSettings = Bind<UltrasonicNative>("ReadFeedSettings");
+            setFeedSettings = Bind<UltrasonicNative>("SetFeedSettings");
+            readEjectSettings = Bind<CropNative>("ReadEjectSettings");
+            setEjectSettings = Bind<CropNative>("SetEjectSettings");
+            setLedBar = Bind<LedNative>("SetLedBar");
+            queryStatus = Bind<ScanNative>("QueryStatus");
+            readParameters = Bind<CheckNative>("ReadParameters");
+            transferImages = Bind<ReadImageNative>("TransferImages");
+            loadFirmware = Bind<FirmwareNative>("LoadFirmware");
+            startPrint = Bind<SendDataNative>("StartPrint");
+            setGammaCurves = Bind<SetGammaCurveNative>("SetGammaCurves");
+            applyGamma = Bind<GammaNative>("ApplyGamma");
+            readImageWithLog = Bind<EnumerateNative>("ReadImageWithLog");
+        }
+
+        private static TDelegate Bind<TDelegate>(string functionName) where TDelegate : class
+        {
+            return (TDelegate)(object)NativeLibraryLoader.LoadFunction<TDelegate>(LibraryFileName, functionName);
+        }
+
+        /// <summary>
+        /// Reads a data block through a caller buffer of the given capacity. Only the bytes the
+        /// driver reports as written are returned, and none when the call fails.
+        /// </summary>
+        private static uint ReadData(ReadBlockNative function, uint handle, int capacity, out byte[] data)
+        {
+            byte[] buffer = new byte[capacity];
+            uint length = (uint)capacity;
+            uint result = function(handle, buffer, ref length);
+
+            if (result != 0 || length > capacity)
+                length = 0;
+
+            data = new byte[length];
+            Array.Copy(buffer, data, (int)length);
+            return result;
+        }
+
+        private static uint ReadText(ReadBlockNative function, uint handle, Encoding encoding, out string text)
+        {
+            byte[] data;
+            uint result = ReadData(function, handle, TextCapacity, out data);
+
+            text = encoding.GetString(data);
+            return result;
+        }
+
+        /// <summary>
+        /// Probes the device behind the handle.
+        /// </summary>
+        internal uint GetStatus(uint handle)
+        {
+            return getStatus(handle);
+        }
+
+        /// <summary>
+        /// Restores the device's ultrasonic defaults before the handle is released.
+        /// </summary>
+        internal uint SetOption(uint handle)
+        {
+            return setOption(handle);
+        }
+
+        internal uint GetDeviceInfo(uint handle, ref ScannerNative2.NativeScannerInfo info)
+        {
+            return getDeviceInfo(handle, ref info);
+        }
+
+        /// <summary>
+        /// Firmware release, as UTF-16 text.
+        /// </summary>
+        internal uint GetUnicodeText(uint handle, out string text)
+        {
+            return ReadText(getUnicodeText, handle, Encoding.Unicode, out text);
+        }
+
+        /// <summary>
+        /// Hardware release, as ANSI text.
+        /// </summary>
+        internal uint GetAnsiText(uint handle, out string text)
+        {
+            return ReadText(getAnsiText, handle, Encoding.Default, out text);
+        }
+
+        /// <summary>
+        /// Model release, as raw ASCII bytes.
+        /// </summary>
+        internal uint GetRawText(uint handle, out string text)
+        {
+            return ReadText(getRawText, handle, Encoding.ASCII, out text);
+        }
+
+        /// <summary>
+        /// Void printed paper length.
+        /// </summary>
+        internal uint ReadCounter(uint handle, ref uint value)
+        {
+            return readCounter(handle, ref value);
+        }
+
+        /// <summary>
+        /// Scan counter.
+        /// </summary>
+        internal uint WriteCounter(uint handle, ref uint value)
+        {
+            return writeCounter(handle, ref value);
+        }
+
+        /// <summary>
+        /// Magnetic code-line data.
+        /// </summary>
+        internal uint ReadBlock(uint handle, out byte[] data)
+        {
+            return ReadData(readBlock, handle, BlockCapacity, out data);
+        }
+
+        internal uint ReadSmallBlock(uint handle, out byte[] data)
+        {
+            return ReadData(readSmallBlock, handle, SmallBlockCapacity, out data);
+        }
+
+        /// <summary>
+        /// Moves the paper: load, eject or retract.
+        /// </summary>
+        internal uint SetEnumOption(uint handle, CuScanner.PaperAction action)
+        {
+            return setEnumOption(handle, (byte)action);
+        }
+
+        /// <summary>
+        /// Scans with the given settings and reports the byte size of each side's image.
+        /// </summary>
+        internal uint QueryStatus(uint handle, ScannerHelpers.ScanParameters settings, ref uint sizeA, ref uint sizeB)
+        {
+            return queryStatus(handle, ref settings, ref sizeA, ref sizeB);
+        }
+
+        /// <summary>
+        /// Fills the images of the last scan. The device owns the image buffers and frees them on
+        /// its next scan, so each side is copied here before returning.
+        /// </summary>
+        internal uint TransferImages(uint handle, ref ImageFromScanner sideA, ref ImageFromScanner sideB, uint sizeA, uint sizeB)
+        {
+            ScannerHelpers.ScanImageHeader headerA = default(ScannerHelpers.ScanImageHeader);
+            ScannerHelpers.ScanImageHeader headerB = default(ScannerHelpers.ScanImageHeader);
+            uint result = transferImages(handle, ref headerA, sizeA, ref headerB, sizeB);
+
+            if (result != 0)
+                return result;
+
+            if (headerA.Handle != IntPtr.Zero)
+                sideA = new ImageFromScanner(headerA);
+            if (headerB.Handle != IntPtr.Zero)
+                sideB = new ImageFromScanner(headerB);
+            return result;
+        }
+
+        /// <summary>
+        /// Checks the settings without scanning.
+        /// </summary>
+        internal uint ReadParameters(uint handle, ScannerHelpers.ScanParameters settings)
+        {
+            return readParameters(handle, ref settings);
+        }
+
+        /// <summary>
+        /// Resets the scanner.
+        /// </summary>
+        internal uint Abort(uint handle)
+        {
+            return abort(handle);
+        }
+
+        /// <summary>
+        /// Scanner capabilities.
+        /// </summary>
+        internal uint ReadHardwareInfo(uint handle, ref ScannerHelpers.ScanSettingsBlock info)
+        {
+            return readHardwareInfo(handle, ref info);
+        }
+
+        /// <summary>
+        /// Ultrasonic parameters.
+        /// </summary>
+        internal uint ReadFeedSettings(uint handle, ref ScannerHelpers.ScanStatusBlock info)
+        {
+            return readFeedSettings(handle, ref info);
+        }
+
+        internal uint SetFeedSettings(uint handle, ScannerHelpers.ScanStatusBlock info)
+        {
+            return setFeedSettings(handle, ref info);
+        }
+
+        /// <summary>
+        /// Crop parameters.
+        /// </summary>
+        internal uint ReadEjectSettings(uint handle, ref ScannerHelpers.ScanDeviceInfo info)
+        {
+            return readEjectSettings(handle, ref info);
+        }
+
+        internal uint SetEjectSettings(uint handle, ScannerHelpers.ScanDeviceInfo info)
+        {
+            return setEjectSettings(handle, ref info);
+        }
+
+        internal uint SetLedBar(uint handle, LedBarSetting ledSetting)
+        {
+            ScannerHelpers.ScanJobHeader state = ledSetting.BuildLedState();
+
+            return setLedBar(handle, ref state);
+        }
+
+        internal uint LoadFirmware(uint handle, string fileName, bool checkValidity)
+        {
+            return loadFirmware(handle, fileName, Convert.ToUInt32(checkValidity));
+        }
+
+        /// <summary>
+        /// Void-prints the raster buffer on the loaded ticket, then moves it as asked.
+        /// </summary>
+        internal uint StartPrint(uint handle, byte[] data, uint offsetSteps, CuScanner.ScannerEjectType movement, CuScanner.ScannerPrintDensity density, uint reserved)
+        {
+            return startPrint(handle, data, (uint)data.Length, offsetSteps, (uint)movement, (uint)ScannerHelpers.ResolveDensityCode(density), reserved);
+        }
+
+        /// <summary>
+        /// Sets the black/white threshold.
+        /// </summary>
+        internal uint SetPaperSource(uint handle, byte threshold)
+        {
+            return setPaperSource(handle, threshold);
+        }
+
+        /// <summary>
+        /// Reads the black/white threshold.
+        /// </summary>
+        internal uint GetPaperSource(uint handle, ref byte threshold)
+        {
+            return getPaperSource(handle, ref threshold);
+        }
+
+        /// <summary>
+        /// Sets the left and right reject margins.
+        /// </summary>
+        internal uint SetSide(uint handle, byte left, byte right)
+        {
+            return setSide(handle, left, right);
+        }
+
+        internal uint SetGammaCurves(uint handle, ColorGammaCurvesSetting setting)
+        {
+            return setGammaCurves(handle, (byte)setting.ScanSideToSet, (byte)setting.ChannelToSet, setting.ColorChannelBuffer, (uint)setting.ColorChannelBuffer.Length);
+        }
+
+        internal uint ApplyGamma(uint handle, ColorGammaSetting setting)
+        {
+            return applyGamma(handle, (byte)setting.ScanSideToSet, setting.ClipBlack, setting.ClipWhite, setting.Gamma10, setting.colorChannelBitMask);
+        }
+
+        /// <summary>
+        /// Calibrates the scanner.
+        /// </summary>
+        internal uint GetFeedCount(uint handle)
+        {
+            return getFeedCount(handle);
+        }
+
+        /// <summary>
+        /// Serial number bytes.
+        /// </summary>
+        internal uint ReadBuffer(uint handle, out byte[] data)
+        {
+            return ReadData(readBuffer, handle, TextCapacity, out data);
+        }
+
+        /// <summary>
+        /// Version of the driver library.
+        /// </summary>
+        internal uint GetDefaultText(out string text)
+        {
+            byte[] buffer = new byte[TextCapacity];
+            uint length = (uint)buffer.Length;
+            uint result = getDefaultText(buffer, ref length);
+
+            if (result != 0 || length > buffer.Length)
+                length = 0;
+
+            text = Encoding.ASCII.GetString(buffer, 0, (int)length);
+            return result;
+        }
+
+        /// <summary>
+        /// Initializes the driver library again, releasing what it held.
+        /// </summary>
+        internal uint Initialize()
+        {
+            return initialize();
+        }
+
+        /// <summary>
+        /// Enumerates the scanners into a buffer of ScanBatchHeader entries, with the driver's
+        /// own log set from the log settings. count gives the capacity in entries and returns the
+        /// number filled.
+        /// </summary>
+        internal uint ReadImageWithLog(LogSetting logSettings, IntPtr buffer, ref uint count)
+        {
+            return readImageWithLog((byte)logSettings.LogVerbosity, logSettings.LogFilePath, buffer, ref count);
+        }
+    }
+}
