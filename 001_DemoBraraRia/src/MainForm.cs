@@ -263,7 +263,7 @@ namespace DemoBraraRia
                 {
                     afterScanLoop();
                 }
-                if (_waitingForDocument.WaitOne(1))
+                if (_waitingForDocument.WaitOne(1) || _waitingForDocumentContinuous.WaitOne(1))
                 {
                     afterScan();
                 }
@@ -352,7 +352,7 @@ namespace DemoBraraRia
             }
             else 
             {
-                if (_waitingForDocument.WaitOne(1))
+                if (_waitingForDocument.WaitOne(1) || _waitingForDocumentContinuous.WaitOne(1))
                 {
                     afterScan();
                 }
