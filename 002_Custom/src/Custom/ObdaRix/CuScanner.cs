@@ -188,10 +188,10 @@ namespace Custom.ObdaRix
             CuScannerStatus status = new CuScannerStatus(info);
             // Subscribers hear of a status only when its text differs from the previous read.
             string statusText = status.ConvertToString();
-            EventHandler<StatusChangedEventArgs> handler = statusChanged;
             if (statusText != lastStatusText)
             {
                 lastStatusText = statusText;
+                EventHandler<StatusChangedEventArgs> handler = statusChanged;
                 if (handler != null)
                 {
                     StatusChangedEventArgs args = new StatusChangedEventArgs();
