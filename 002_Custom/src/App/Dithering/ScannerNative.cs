@@ -415,15 +415,7 @@ namespace App.Dithering
         /// </summary>
         internal uint GetDefaultText(out string text)
         {
-            byte[] buffer = new byte[TextCapacity];
-            uint length = (uint)buffer.Length;
-            uint result = getDefaultText(buffer, ref length);
-
-            if (result != 0 || length > buffer.Length)
-                length = 0;
-
-            text = Encoding.ASCII.GetString(buffer, 0, (int)length);
-            return result;
+            return ReadText((uint unused, byte[] buffer, ref uint length) => getDefaultText(buffer, ref length), 0, Encoding.ASCII, out text);
         }
 
         /// <summary>
