@@ -3,14 +3,16 @@
  * library's ScannerNative binds one by one. It simulates two scanners simply: an A4 model with
  * LED channels and no magnetic ink reader, and an A6 model with the ink reader and an RGB LED bar.
  * Each has a feeder whose sheet count comes from the CUSCAN_STUB_SHEETS environment variable
- * (3 by default), and makes BMP images of one fixed document size. Structures are laid out byte
- * for byte as the Pack = 1 structs of ScannerHelpers and ScannerNative2, with fields named after
- * the meaning that the library packs into them. Codes follow ScannerErrorHelper.ScannerError2.
+ * (3 by default), fed as if by hand: once a sheet leaves the input, the input reads free for
+ * FEED_DELAY_MS before the next waiting sheet shows there. It makes BMP images of one fixed
+ * document size. Structures are laid out byte for byte as the Pack = 1 structs of ScannerHelpers
+ * and ScannerNative2, with fields named after the meaning that the library packs into them. Codes follow ScannerErrorHelper.ScannerError2.
  */
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -40,6 +42,9 @@ enum { FORMAT_BMP = 1 };
 /* The document every scan shows, in inches: 3.5 wide and 2 high. */
 #define DOCUMENT_WIDTH_HALF_INCHES 7
 #define DOCUMENT_HEIGHT_INCHES 2
+
+/* How long the input reads free after a sheet leaves it, before the next one shows. */
+#define FEED_DELAY_MS 1000
 
 #define FIRMWARE_TAG "STANDIN-FIRMWARE"
 #define LIBRARY_VERSION "1.0.0 (stand-in)"
@@ -147,6 +152,7 @@ typedef struct {
     char firmware[64];
     int waiting, loaded, atExit;
     uint32_t scanCounter, voidPrintedLength, lastSheet;
+    uint64_t nextSheetShowsAt;
     uint8_t bwThreshold, marginLeft, marginRight;
     CropSettings crop;
     UltrasonicSettings ultrasonic;
@@ -218,6 +224,23 @@ static uint32_t copyText(uint8_t *buffer, uint32_t *length, const char *text)
     return copyOut(buffer, length, text, (uint32_t)strlen(text));
 }
 
+static uint64_t nowMilliseconds(void)
+{
+    struct timespec now;
+
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    return (uint64_t)now.tv_sec * 1000u + (uint64_t)now.tv_nsec / 1000000u;
+}
+
+/* Takes the next waiting sheet in; the one after it shows on the input only after FEED_DELAY_MS. */
+static void takeSheet(Scanner *s)
+{
+    s->waiting--;
+    s->loaded = 1;
+    s->atExit = 0;
+    s->nextSheetShowsAt = nowMilliseconds() + FEED_DELAY_MS;
+}
+
 static void moveSheet(Scanner *s, uint32_t movement)
 {
     if (movement == MOVE_FORWARD) {
@@ -226,6 +249,7 @@ static void moveSheet(Scanner *s, uint32_t movement)
     } else if (movement == MOVE_BACKWARD) {
         s->loaded = 0;
         s->waiting++;
+        s->nextSheetShowsAt = 0;
     }
 }
 
@@ -293,7 +317,7 @@ EXPORT uint32_t SetOption(uint32_t handle)
 EXPORT uint32_t GetDeviceInfo(uint32_t handle, StatusRecord *status)
 {
     SCANNER_OR_FAIL(s, handle);
-    uint8_t input = s->waiting > 0, inside = s->loaded != 0, output = s->atExit != 0;
+    uint8_t input = s->waiting > 0 && nowMilliseconds() >= s->nextSheetShowsAt, inside = s->loaded != 0, output = s->atExit != 0;
 
     memset(status, 0, sizeof *status);
     status->inputFarRight = status->inputCenterRight = input;
@@ -387,9 +411,7 @@ EXPORT uint32_t SetEnumOption(uint32_t handle, uint8_t action)
             return SUCCESS;
         if (s->waiting == 0)
             return NO_DOCUMENT_TO_BE_SCANNED;
-        s->waiting--;
-        s->loaded = 1;
-        s->atExit = 0;
+        takeSheet(s);
         return SUCCESS;
     case PAPER_EJECT:
     case PAPER_RETRACT:
@@ -539,9 +561,7 @@ EXPORT uint32_t QueryStatus(uint32_t handle, const ScanSettings *settings, uint3
     if (!s->loaded) {
         if (s->waiting == 0)
             return NO_DOCUMENT_TO_BE_SCANNED;
-        s->waiting--;
-        s->loaded = 1;
-        s->atExit = 0;
+        takeSheet(s);
     }
     freeImages(s);
     s->scanCounter++;

@@ -1831,7 +1831,7 @@ namespace DemoBraraRia
         /// </summary>
         private void radioScanNow_Click(object sender, EventArgs e)
         {
-            if(_waitingForDocument.WaitOne(1))
+            if(_waitingForDocument.WaitOne(1) || _waitingForDocumentContinuous.WaitOne(1))
             {
                 if (MessageBox.Show("Stop wait for a document and use single scan request?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
@@ -2173,7 +2173,7 @@ namespace DemoBraraRia
 
         private void radioScanLoop_Click(object sender, EventArgs e)
         {
-            if (_waitingForDocument.WaitOne(1))
+            if (_waitingForDocument.WaitOne(1) || _waitingForDocumentContinuous.WaitOne(1))
             {
                 if (MessageBox.Show("Stop document wait?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
