@@ -413,8 +413,8 @@ namespace DemoBraraRia
 
                 }
             }
-            // startScan is called both from the UI thread and from the status thread, so control
-            // access is marshalled when needed.
+            // The status thread invokes startScan on the UI thread, like the buttons; control
+            // access is still marshalled when needed.
             if (this.textBoxCMC7String.InvokeRequired)
             {
                 this.Invoke(new System.Action(() =>
@@ -448,14 +448,14 @@ namespace DemoBraraRia
             // it so a new scan does not start while one is running. It is cleared and
             // lastScanEndTime is stamped on every exit path.
             _scanInProgress.Set();
-            // Crop parameters are sent only when the crop tab is enabled. A null value keeps
-            // whatever the scanner already uses.
-            if (cparameters != null)
-            {
-                scanner.SetCropParameters(cparameters);
-            }
             try
                 {
+                    // Crop parameters are sent only when the crop tab is enabled. A null value
+                    // keeps whatever the scanner already uses.
+                    if (cparameters != null)
+                    {
+                        scanner.SetCropParameters(cparameters);
+                    }
                     imagesList = scanner.ScanAndGetImage(parameters);
                 }
                 catch (BraraRiaException cse)
@@ -471,8 +471,10 @@ namespace DemoBraraRia
                     System.GC.Collect();
                     System.GC.WaitForPendingFinalizers();
                     System.GC.Collect();
-                    // Reports that memory was reclaimed after the failure.
-                    MessageBox.Show("Garbage collector");
+                    ShowException(ex);
+                    _scanInProgress.Reset();
+                    lastScanEndTime = DateTime.Now;
+                    return;
                 }
                 catch (Exception cse)
                 {
@@ -505,8 +507,15 @@ namespace DemoBraraRia
                 {
                     bitmapA = ShowPicture.ShowBitmapFromBuffer(imagesList.ImageSideA);
                     // The preview is reduced to at most 300 pixels wide. The picture box zooms
-                    // anyway, and this keeps the held image small.
-                    bitmapA = ResizeBitmapToWidth(bitmapA, 300);
+                    // anyway, and this keeps the held image small. The decoded full-size bitmap
+                    // is freed once the preview exists; a buffer that gives no bitmap shows none.
+                    if (bitmapA != null)
+                    {
+                        using (Bitmap decodedA = bitmapA)
+                        {
+                            bitmapA = ResizeBitmapToWidth(decodedA, 300);
+                        }
+                    }
                     // The side A buffer is released once the preview bitmap exists, so the raw
                     // image is not kept alongside it.
                     imagesList.ResetImageA();
@@ -534,13 +543,20 @@ namespace DemoBraraRia
                             pictureBoxPreviewA.Refresh();
                             pictureBoxPreviewA.Invalidate();
                         }
+                        bitmapA.Dispose();
                     }
                 }
                 if (((int)parameters.ScanSide & 2) != 0)
                 {
 
                     bitmapB = ShowPicture.ShowBitmapFromBuffer(imagesList.ImageSideB);
-                    bitmapB = ResizeBitmapToWidth(bitmapB,300);
+                    if (bitmapB != null)
+                    {
+                        using (Bitmap decodedB = bitmapB)
+                        {
+                            bitmapB = ResizeBitmapToWidth(decodedB, 300);
+                        }
+                    }
                     imagesList.ResetImageB(); 
                     if (bitmapB != null)
                     {
@@ -562,6 +578,7 @@ namespace DemoBraraRia
                             pictureBoxPreviewB.Refresh();
                             pictureBoxPreviewB.Invalidate();
                         }
+                        bitmapB.Dispose();
                     }
                 }
             }
@@ -590,6 +607,7 @@ namespace DemoBraraRia
             gg.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
             gg.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             gg.DrawImage(processedBitmap, new Rectangle(0, 0, newWidth, newHeight));
+            gg.Dispose();
 
             return result;
             }
@@ -963,14 +981,15 @@ namespace DemoBraraRia
         {
             try
             {
-                FileStream Out = File.Open(filePath, FileMode.Create);
-                if (Out == null)
+                using (FileStream Out = File.Open(filePath, FileMode.Create))
                 {
-                    return false;
+                    if (Out == null)
+                    {
+                        return false;
+                    }
+                    BinaryWriter writer = new BinaryWriter(Out);
+                    writer.Write(buffer);
                 }
-                BinaryWriter writer = new BinaryWriter(Out);
-                writer.Write(buffer);
-                Out.Close();
             }
             catch (Exception ex)
             {
@@ -1024,8 +1043,9 @@ namespace DemoBraraRia
         }
 
         /// <summary>
-        /// Toggles the status polling thread. Stopping only raises the flag and sleeps 200 ms,
-        /// which gives the thread time to finish its current 50 or 300 ms sleep and leave the loop.
+        /// Toggles the status polling thread. Stopping only raises the flag and sleeps 200 ms; a
+        /// thread still in its 300 ms sleep leaves the loop when it wakes, also when a new one has
+        /// been started meanwhile.
         /// Calling this twice starts or stops twice, so callers check loopStatusInProgress first.
         /// </summary>
         private void StartStopStatusLoop()
@@ -1068,7 +1088,9 @@ namespace DemoBraraRia
             CuScannerStatus status = null;
             Int16 decErrorCounter = 0;
 
-            while (!_stopStatusThread)
+            // A thread that a quick stop and restart has replaced leaves too, even though the
+            // restart cleared _stopStatusThread again.
+            while (!_stopStatusThread && threadGetStatus == Thread.CurrentThread)
             {
                 try
                 {
@@ -1102,13 +1124,20 @@ namespace DemoBraraRia
                 }
                 catch (Exception e2)
                 {
-                    ShowException(e2);
+                    this.Invoke(new System.Action(() =>
+                    {
+                        ShowException(e2);
+                    }));
                     _stopStatusThread = true;
-                    ConnectDisconnectOperations();
+                    this.Invoke(new System.Action(() =>
+                    {
+                        ConnectDisconnectOperations();
+                    }));
                     break;
                 }
                 // The status from the previous pass is reused when this pass failed. Until a first
-                // reply arrives, status stays null and the UI is not updated.
+                // reply arrives, status stays null: the UI is not updated and no automatic scan
+                // starts.
                 if (status!=null)
                 if (!_stopStatusThread && this.InvokeRequired)
                 {
@@ -1133,7 +1162,7 @@ namespace DemoBraraRia
                     if (!_waitingForDocument.WaitOne(1))
                     {
                         // if there is no document still in the FEEDER start to wait for a new document.
-                        if (inputSensorFree(status))
+                        if (status != null && inputSensorFree(status))
                         {
                             // The input sensors must read free on 3 passes in a row, about 150 ms
                             // at the 50 ms poll, before the next wait is armed. This keeps the
@@ -1169,16 +1198,17 @@ namespace DemoBraraRia
 
                 if(_waitingForDocument.WaitOne(1))
                 {
-                    if (conditionForStartScanning(status))
+                    if (status != null && conditionForStartScanning(status))
                     {
                         this.Invoke(new System.Action(() =>
                         {
                             // The parameters are read again from the controls on the UI thread
                             // just before each automatic scan, so changes made while waiting or
-                            // looping take effect on the next sheet.
+                            // looping take effect on the next sheet. startScan changes controls,
+                            // so it runs on the UI thread too.
                             beforeStartScan();
+                            startScan(_savedParameters,_cropParameters);
                         }));
-                        startScan(_savedParameters,_cropParameters);
                         // In continuous mode only the one-shot wait flag is cleared and the
                         // continuous flag stays set, so the re-arm logic above waits for the
                         // feeder to empty. In single-wait mode afterScan clears both flags and
@@ -1205,7 +1235,7 @@ namespace DemoBraraRia
                         // starts once 4 whole seconds have passed, for example 4.2 s.
                         // lastScanEndTime is DateTime.MinValue while no loop runs, so the first
                         // loop scan starts on the next pass.
-                        if ((uint)DateTime.Now.Subtract(lastScanEndTime).TotalSeconds > (uint)this.numericScanLoopTime.Value)
+                        if (status != null && (uint)DateTime.Now.Subtract(lastScanEndTime).TotalSeconds > (uint)this.numericScanLoopTime.Value)
                         {
                             // A jam or held-back paper on the first 3 due passes still starts a
                             // scan. On the 4th consecutive such pass the loop is stopped. Any pass
@@ -1234,8 +1264,8 @@ namespace DemoBraraRia
                                 this.Invoke(new System.Action(() =>
                                 {
                                     beforeStartScan();
+                                    startScan(_savedParameters, _cropParameters);
                                 }));
-                                startScan(_savedParameters, _cropParameters);
                                 System.Threading.Thread.Sleep(100);
                         }
                     }
@@ -1598,11 +1628,12 @@ namespace DemoBraraRia
             catch (BraraRiaException cse)
             {
                 ShowDoubleSidedScannerException(cse);
-                throw;
+                return;
             }
             catch (Exception cse)
             {
                 ShowException(cse);
+                return;
             }
             // Clearing applyLedChanged lets EnableMethodButtons keep Apply disabled until another
             // LED control changes.

@@ -14,8 +14,12 @@ namespace DemoBraraRia
         {
 
             // Finds the field named after the value, so only values matching a single named member
-            // have one.
+            // have one; any other value gives its ToString text.
             FieldInfo fi = value.GetType().GetField(value.ToString());
+            if (fi == null)
+            {
+                return value.ToString();
+            }
             DescriptionAttribute[] attributes =
                             (DescriptionAttribute[])fi.GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (attributes.Length > 0)

@@ -48,6 +48,8 @@ namespace DemoBraraRia
 
         private void PerformUpgrade()
         {
+            // The file name is read here, on the UI thread, for the worker to use.
+            m_upgradeFileName = textBoxUpgFile.Text;
             threadUpgrade = new Thread(ThreadPerformUpgrade);
             // It runs as a background thread, so an upgrade still running does not keep the
             // process alive after the forms close.
@@ -67,7 +69,7 @@ namespace DemoBraraRia
                 // instance.
                 lock (m_myScanner)
                 {
-                    m_myScanner.UpdateScannerFirmware(textBoxUpgFile.Text, true);
+                    m_myScanner.UpdateScannerFirmware(m_upgradeFileName, true);
                 }
             }
             catch (BraraRiaException cds)
@@ -83,8 +85,15 @@ namespace DemoBraraRia
             }
             if (hadErrors == false)
                 MessageBox.Show("Scanner correctly updated!", "Firmware update ok", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            // This runs after both success and failure, so the controls are always restored.
-            this.Invoke(ModifyFormItemsForUpgradeD, new object[] { this, false });
+            // This runs after both success and failure, so the controls are always restored,
+            // unless the form was closed meanwhile and has none left to restore.
+            try
+            {
+                this.Invoke(ModifyFormItemsForUpgradeD, new object[] { this, false });
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         private static void ModifyFormItemsForUpgradeFunc(UpgradeForm frm, bool isBeforeTest)

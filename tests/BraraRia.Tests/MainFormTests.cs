@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using App.Dithering;
+using Custom.ObdaRix;
 using DemoBraraRia;
 using Xunit;
 
@@ -66,6 +67,24 @@ namespace BraraRia.Tests
             Assert.True(window.Join(TimeSpan.FromSeconds(60)), "the main window is waiting on a message box");
             if (failure != null)
                 throw new Exception("main window check failed", failure);
+        }
+
+        [Fact]
+        public void ScanPreviewShowsEachSideThatGaveAnImage()
+        {
+            CuScanner scanner = DeviceTests.Connect(DeviceTests.NewLibrary(), ScannerType.A4);
+            CuScanParameters parameters = new CuScanParameters();
+            parameters.ScanSide = CuScanParameters.ScanSideValue.SIDE_A;
+            CImagesFromScannerContainer images = scanner.ScanAndGetImage(parameters);
+
+            using (MainForm form = new MainForm())
+            {
+                parameters.ScanSide = CuScanParameters.ScanSideValue.SIDE_A_AND_B;
+                form.DoShowPicture(parameters, images);
+
+                Assert.Equal(300, Find<PictureBox>(form, "pictureBoxPreviewA").Image.Width);
+                Assert.Null(Find<PictureBox>(form, "pictureBoxPreviewB").Image);
+            }
         }
     }
 }
