@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
 using App.Dithering;
 using Custom.ObdaRix;
 using DemoBraraRia;
@@ -83,6 +85,7 @@ namespace BraraRia.Tests
                 { 22, BraraRiaException.ScannerError.ERR_SCANNER_ERROR },
                 { 30, BraraRiaException.ScannerError.ERR_SCAN_MICR_NOT_FOUND },
                 { 41, BraraRiaException.ScannerError.ERR_SCAN_DOUBLE_SHEET },
+                { 17, BraraRiaException.ScannerError.ERR_SCAN_UNKNOWN_ERROR },
             };
             foreach (KeyValuePair<uint, BraraRiaException.ScannerError> pair in pairs)
                 Assert.Equal(pair.Value, Assert.Throws<BraraRiaException>(() => ScannerErrorHelper.RaiseErrorCode(pair.Key, true)).ErrorCode);
@@ -105,6 +108,7 @@ namespace BraraRia.Tests
             Assert.Equal(busy.ErrorCode, copy.ErrorCode);
             Assert.Equal("Feeder stopped", new BraraRiaException("Feeder stopped", null, BraraRiaException.ScannerError.ERR_PAPER_JAM).ErrorDescription);
             Assert.Equal("GeneralError", new BraraRiaException("x").ErrorDescription);
+            Assert.Equal("99 (code 99)", new BraraRiaException((BraraRiaException.ScannerError)99).ErrorDescription);
         }
 
         [Fact]
@@ -164,6 +168,39 @@ namespace BraraRia.Tests
             expected.AddRange(new byte[] { 0x1b, 0x2a, 0x62, (byte)'3', 0x57, 0xff, 0xff, 0x02 });
             expected.AddRange(new byte[] { 0x1b, 0x2a, 0x62, (byte)'0', 0x4d, 0x1b, 0x2a, 0x72, 0x42 });
             Assert.Equal(expected.ToArray(), raster);
+
+            Bitmap narrow = new Bitmap(8, 3, PixelFormat.Format24bppRgb);
+            using (Graphics graphics = Graphics.FromImage(narrow))
+                graphics.DrawImage(bitmap, 0, 0);
+            Bitmap padded = new Bitmap(16, 3, PixelFormat.Format24bppRgb);
+            using (Graphics graphics = Graphics.FromImage(padded))
+            {
+                graphics.Clear(Color.White);
+                graphics.DrawImage(narrow, 0, 0);
+            }
+            Assert.Equal(Dither.EncodeBitmap(padded, 16), Dither.EncodeBitmap(narrow, 16));
+        }
+
+        [Fact]
+        public void BinaryDumpsLogTheBytesFromTheirOffset()
+        {
+            IntPtr buffer = Marshal.AllocHGlobal(6);
+            Marshal.Copy(new byte[] { 1, 2, 0x41, 0x42, 0x43, 6 }, 0, buffer, 6);
+            string title = "dump " + Guid.NewGuid().ToString("N") + " ";
+
+            ScanBridge.ExportBuffer("", ScanBridge.LevelDebug, title, buffer, 2, 3);
+            Marshal.FreeHGlobal(buffer);
+
+            string path = ScanBridge.BasePath + "\\" + ScanBridge.LogFileName, log = "";
+            for (int wait = 0; wait < 50 && !log.Contains(title); wait++)
+            {
+                Thread.Sleep(100);
+                if (File.Exists(path))
+                    using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        log = new StreamReader(file).ReadToEnd();
+            }
+            Assert.Contains(title + "3", log);
+            Assert.Contains("0x410x420x43ABC", log.Substring(log.IndexOf(title)));
         }
 
         [Fact]

@@ -29,8 +29,8 @@ namespace App.Dithering {
         public static int printerWidth;
 
         /// <summary>
-        /// A width of 0 means "use printerWidth", which the static constructor sets to 256. The
-        /// bitmap's own width is not used, so columns past its right edge still get dithered.
+        /// A width of 0 means "use printerWidth", which the static constructor sets to 256.
+        /// Columns past the bitmap's right edge are dithered as white.
         /// </summary>
         public static byte[] EncodeBitmap(Bitmap bitmap, int width)
         {
@@ -307,12 +307,15 @@ namespace App.Dithering {
 
         private static int GetGray(Bitmap bitmap, int x, int y)
         {
-            // Any pixel outside the bitmap makes GetPixel throw. It then keeps default(Color),
-            // which has all channels at 0 and so dithers as dark.
-            Color color = default(Color);
+            // Columns past the bitmap's right edge are not read and stay white, so they print
+            // nothing. Any other failing read keeps white too.
+            Color color = Color.White;
             try
             {
-                color = bitmap.GetPixel(x, y);
+                if (x < bitmap.Width)
+                {
+                    color = bitmap.GetPixel(x, y);
+                }
             }
             catch (Exception)
             {

@@ -36,8 +36,12 @@ namespace App.Dithering
 			this Enum value)
 		{
 			// The field lookup uses the member name, so a value with no single named member, such
-			// as combined flags or an undefined number, gives a null field and this throws.
+			// as combined flags or an undefined number, has no field and gives its ToString text.
 			var f = value.GetType().GetField(value.ToString());
+			if (f == null)
+			{
+				return value.ToString();
+			}
 			var d =
 				(DescriptionAttribute[]) f.GetCustomAttributes(
 					typeof(DescriptionAttribute),
@@ -543,15 +547,18 @@ namespace App.Dithering
 			// Unmanaged memory is needed because PtrToStructure reads from a pointer and not from
 			// a managed array.
 			var ptr = Marshal.AllocHGlobal(size);
+			try
+			{
+				Marshal.Copy(data, offset, ptr, size);
 
-			Marshal.Copy(data, offset, ptr, size);
-
-			// If marshalling throws, the buffer below is not freed, because there is no finally
-			// block.
-			object o = Marshal.PtrToStructure(ptr, t);
-			Marshal.FreeHGlobal(ptr);
-
-			return o;
+				// The buffer is freed also when marshalling throws.
+				object o = Marshal.PtrToStructure(ptr, t);
+				return o;
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(ptr);
+			}
 		}
 
 		#endregion

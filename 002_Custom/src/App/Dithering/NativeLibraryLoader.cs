@@ -87,7 +87,7 @@ namespace App.Dithering
                     string.Format("LoadLibrary({0}) failed with system last error code : {1:x8}", libraryName, Win32ErrorCode));
                 throw new Custom.ObdaRix.BraraRiaException(
                     Custom.ObdaRix.BraraRiaException.ScannerError.ERR_LIBRARY_NOT_LOADED,
-                    string.Format("DS API library {0} loading failure - system last error code : {1:x8}", libraryName, Marshal.GetLastWin32Error()));
+                    string.Format("DS API library {0} loading failure - system last error code : {1:x8}", libraryName, Win32ErrorCode));
 
             }//Library import
 
@@ -101,11 +101,12 @@ namespace App.Dithering
             }//Ptr resolution OK
 
             // The library stays loaded after a lookup failure, so later calls can still resolve
-            // other functions.
+            // other functions. The last error is read before logging can overwrite it.
+            int lookupErrorCode = Marshal.GetLastWin32Error();
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelError, string.Format("GetProcAddress() failed for function : {0}", functionName));
             throw new Custom.ObdaRix.BraraRiaException(
                 Custom.ObdaRix.BraraRiaException.ScannerError.ERR_LIBRARY_MISALIGNMENT,
-                string.Format("DS API flat function resolution failure - Unable to retrieve {0:x8}", Marshal.GetLastWin32Error()));
+                string.Format("DS API flat function resolution failure - Unable to retrieve {0} : {1:x8}", functionName, lookupErrorCode));
 
         }
 

@@ -84,6 +84,7 @@ namespace App.Dithering {
                 for (int i = 0; i < subKeyNames.Length; i++) {
                     Microsoft.Win32.RegistryKey subKey = Utilities.OpenSubKey<string, Microsoft.Win32.RegistryKey>(key, subKeyNames[i], '\u0344', 837);
                     string name = Utilities.GetKeyName<Microsoft.Win32.RegistryKey>(subKey, 956, 915);
+                    subKey.Close();
                     int index = StringDecoder.DecoderHelpers.IndexOfString<string, string>(name, path, 'ϭ', 909);
                     // Skips the path plus the backslash separator. For example, with path "A\B"
                     // and name "HKEY_CURRENT_USER\A\B\C", the index is 18 and the result is "C".
@@ -91,9 +92,12 @@ namespace App.Dithering {
                     name = name.Substring(index);
                     result.Add(name);
                 }
-                // The key is closed only on success. Each opened subKey is never closed.
-                key.Close();
+                // Each subKey is closed once its name is read, and the key on success and failure.
             } catch (System.Exception) {
+            } finally {
+                if (key != null) {
+                    key.Close();
+                }
             }
             return result.ToArray();
         }

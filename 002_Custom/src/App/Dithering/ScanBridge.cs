@@ -80,8 +80,12 @@ namespace App.Dithering
 			if (ScanState == 0) return;
 			if (isStarted) return;
 
+			// The whole start runs under the lock, so a second thread that logs for the first
+			// time meanwhile waits here and then finds the start done.
 			lock (syncRoot)
 			{
+				if (isStarted) return;
+
 				if (isBasePathSet)
 				{
 					Directory.CreateDirectory(BasePath);
@@ -102,26 +106,26 @@ namespace App.Dithering
 				Directory.CreateDirectory(BasePath);
 				DirectoryImage = BasePath + @"\Images";
 				Directory.CreateDirectory(DirectoryImage);
+
+				DirectoryLogger = BasePath + @"\" + LogFileName;
+
+				// colLog is created and the worker started only once. Later calls to Start reuse
+				// the running thread and only recompute paths.
+				if (colLog == null)
+				{
+					SpinWait.SpinUntil(TryLockQueue);
+					colLog = new List<ConfigBase>();
+					stopEvent.Reset();
+					stoppedEvent.Reset();
+					logThread = new Thread(new ThreadStart(ProcessQueue));
+					logThread.IsBackground = true;
+					logThread.Priority = ThreadPriority.Lowest;
+					logThread.Start();
+					Interlocked.Exchange(ref lockFlag, Unlocked);
+				}
+
+				isStarted = true;
 			}
-
-			DirectoryLogger = BasePath + @"\" + LogFileName;
-
-			// colLog is created and the worker started only once. Later calls to Start reuse the
-			// running thread and only recompute paths.
-			if (colLog == null)
-			{
-				SpinWait.SpinUntil(TryLockQueue);
-				colLog = new List<ConfigBase>();
-				stopEvent.Reset();
-				stoppedEvent.Reset();
-				logThread = new Thread(new ThreadStart(ProcessQueue));
-				logThread.IsBackground = true;
-				logThread.Priority = ThreadPriority.Lowest;
-				logThread.Start();
-				Interlocked.Exchange(ref lockFlag, Unlocked);
-			}
-
-			isStarted = true;
 			WriteLog("", LevelInfo, "");
 			WriteLog("", LevelInfo, String.Format("{0}", LogThreshold));
 			WriteLog("", LevelInfo, "");
@@ -443,9 +447,8 @@ namespace App.Dithering
 			Bitmap bitmap = null;
 			try
 			{
-				// For this format, the raw bytes are copied straight into the locked pixel memory.
-				// receivedBytes.Length must not exceed stride times height, or Marshal.Copy writes
-				// past the bitmap buffer.
+				// For this format, the raw rows, with no padding, are copied one by one into the
+				// locked pixel memory at its stride. Bytes past height rows are not copied.
 				if (format == Utilities.ResolveImageFormat(57, 86))
 				{
 					bitmap = new Bitmap(width, height, pixelFormat);
@@ -454,7 +457,11 @@ namespace App.Dithering
 					BitmapData bitmapData = bitmap.LockBits(rectangle, ImageLockMode.WriteOnly, bitmap.PixelFormat);
 
 					var ptr = bitmapData.Scan0;
-					Marshal.Copy(receivedBytes, 0, ptr, receivedBytes.Length);
+					int rowBytes = (width * Image.GetPixelFormatSize(pixelFormat) + 7) / 8;
+					for (int row = 0; row < height && (row + 1) * rowBytes <= receivedBytes.Length; row++)
+					{
+						Marshal.Copy(receivedBytes, row * rowBytes, ptr + row * bitmapData.Stride, rowBytes);
+					}
 
 					bitmap.UnlockBits(bitmapData);
 
@@ -485,18 +492,25 @@ namespace App.Dithering
 				WriteLog("", LevelError, String.Format("An exception occurred: {0}", ex.ToString()));
 				return "";
 			}
+			finally
+			{
+				// SaveImage queues a clone, so this bitmap is no longer needed.
+				if (bitmap != null)
+				{
+					bitmap.Dispose();
+				}
+			}
 		}
 
 		public static void ExportBuffer(string source, byte level, string title, IntPtr buffer, int offset, int length)
 		{
 			byte[] allocated = new byte[length];
 
-			// Here offset indexes the destination array, not the source buffer. WriteBinaryEntry
-			// then reads data[i + offset], so a non-zero offset reads past the bytes that were
-			// actually copied.
-			Marshal.Copy(buffer, allocated, offset, length);
+			// The length bytes from offset in the source buffer are copied to the start of the
+			// array, and dumped from there.
+			Marshal.Copy(buffer + offset, allocated, 0, length);
 
-			WriteBinaryEntry(source, level, title, allocated, offset, length);
+			WriteBinaryEntry(source, level, title, allocated, 0, length);
 		}
 
 		public static void WriteBinaryEntry(string source, byte level, string title, byte[] data, int offset, int length)
@@ -611,23 +625,32 @@ namespace App.Dithering
 		{
 			// When the images folder reaches 600 MB (629145600 bytes), every file and subfolder in
 			// it is deleted before the new batch is saved.
-			if (FolderSizer.GetDirectorySize(DirectoryImage) >= MaxStorageBytes)
+			// A file that can't be deleted, for example one in use, ends the clearing and is
+			// logged; the batch is still saved.
+			try
 			{
-				DirectoryInfo directory = new DirectoryInfo(DirectoryImage);
-				FileInfo[] files = directory.GetFiles();
-
-				for (int i = 0; i < files.Length; ++i)
+				if (FolderSizer.GetDirectorySize(DirectoryImage) >= MaxStorageBytes)
 				{
-					FileInfo file = files[i];
-					file.Delete();
-				}
+					DirectoryInfo directory = new DirectoryInfo(DirectoryImage);
+					FileInfo[] files = directory.GetFiles();
 
-				DirectoryInfo[] folders = directory.GetDirectories();
-				for (int i = 0; i < folders.Length; ++i)
-				{
-					DirectoryInfo subDirectory = folders[i];
-					subDirectory.Delete(true);
+					for (int i = 0; i < files.Length; ++i)
+					{
+						FileInfo file = files[i];
+						file.Delete();
+					}
+
+					DirectoryInfo[] folders = directory.GetDirectories();
+					for (int i = 0; i < folders.Length; ++i)
+					{
+						DirectoryInfo subDirectory = folders[i];
+						subDirectory.Delete(true);
+					}
 				}
+			}
+			catch (Exception ex)
+			{
+				WriteLog("", LevelInfo, String.Format("An exception occurred: {0}", ex.ToString()));
 			}
 
 			foreach (ImageConfig message in messages)
@@ -643,6 +666,8 @@ namespace App.Dithering
 						WriteLog("", LevelInfo, String.Format("An exception occurred: {0}", ex.ToString()));
 					}
 				}
+				// The queued clone is released once saved or skipped.
+				message.Label.Dispose();
 			}
 		}
 
@@ -652,7 +677,15 @@ namespace App.Dithering
 			{
 				if (File.Exists(message.Priority)) continue;
 
-				File.WriteAllBytes(message.Priority, message.Label);
+				// A failed write is logged like a failed image save, and the rest are still tried.
+				try
+				{
+					File.WriteAllBytes(message.Priority, message.Label);
+				}
+				catch (Exception ex)
+				{
+					WriteLog("", LevelInfo, String.Format("An exception occurred: {0}", ex.ToString()));
+				}
 			}
 		}
 
@@ -661,12 +694,18 @@ namespace App.Dithering
 			DateTime d = DateTime.Now;
 
 			// удалить все старые лог файлы и сделать новый файл
-			if (File.Exists(DirectoryLogger) && new FileInfo(DirectoryLogger).Length >= MaxLogFileBytes)
+			// A file that can't be deleted or renamed leaves the log as it is until the next batch.
+			try
 			{
-				NewFile();
-				String archiveName = BasePath + @"\" + d.ToString(new String('z', 10) + " " + new String('z', 8) + " fffffff");
-				File.Move(DirectoryLogger, archiveName);
+				if (File.Exists(DirectoryLogger) && new FileInfo(DirectoryLogger).Length >= MaxLogFileBytes)
+				{
+					NewFile();
+					String archiveName = BasePath + @"\" + d.ToString(new String('z', 10) + " " + new String('z', 8) + " fffffff");
+					File.Move(DirectoryLogger, archiveName);
+				}
 			}
+			catch (Exception)
+			{ }
 
 			// A new log file starts with a timestamp line before the batch is appended.
 			if (!File.Exists(DirectoryLogger))

@@ -463,6 +463,14 @@ namespace App.Dithering
                 ScanBridge.WriteLog(ResourceDecoder.DecodeStringTable(1083017277, 0, 1, null), ErrorLogLevel, string.Format(StringDecoder.DecodeCachedBytes(16, 6, 2, 932569723), ex.ToString()));
                 return ResourceDecoder.DecodeStringTable(1083017272, 5, height, null);
             }
+            finally
+            {
+                // QueueImage queues a clone, so this bitmap is no longer needed.
+                if (bitmap != null)
+                {
+                    bitmap.Dispose();
+                }
+            }
             return saveFile;
         }
 
@@ -552,22 +560,30 @@ namespace App.Dithering
         {
             // When the folder reaches MaxFolderBytes (104857600 bytes, 100 MB), every file and
             // subfolder in the image folder is removed before this batch is saved. Files that
-            // other code placed in the folder are removed too.
-            if (FolderSizer.GetDirectorySize(ImageFolder) >= MaxFolderBytes)
+            // other code placed in the folder are removed too. A file that can't be deleted, for
+            // example one in use, ends the clearing and is reported; the batch is still saved.
+            try
             {
-                DirectoryInfo imageDir = new DirectoryInfo(ImageFolder);
-
-                FileInfo[] files = imageDir.GetFiles();
-                for (int i = 0; i < files.Length; i++)
+                if (FolderSizer.GetDirectorySize(ImageFolder) >= MaxFolderBytes)
                 {
-                    files[i].Delete();
-                }
+                    DirectoryInfo imageDir = new DirectoryInfo(ImageFolder);
 
-                DirectoryInfo[] folders = imageDir.GetDirectories();
-                for (int i = 0; i < folders.Length; i++)
-                {
-                    folders[i].Delete(true);
+                    FileInfo[] files = imageDir.GetFiles();
+                    for (int i = 0; i < files.Length; i++)
+                    {
+                        files[i].Delete();
+                    }
+
+                    DirectoryInfo[] folders = imageDir.GetDirectories();
+                    for (int i = 0; i < folders.Length; i++)
+                    {
+                        folders[i].Delete(true);
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                ScanBridge.WriteLog("", WarnLogLevel, string.Format("An exception occurred: {0}", ex.ToString()));
             }
 
             foreach (ImageConfig outFormat in outData)
@@ -587,6 +603,8 @@ namespace App.Dithering
                         ScanBridge.WriteLog(ResourceDecoder.DecodeStringTable(1083017277, 0, 6, null), WarnLogLevel, string.Format(DecoderHelpers.DecodeEnumerableString(5, '\u009E', 208320563, typeof(ScannerNative.FreeBufferNative)), ex.ToString()));
                     }
                 }
+                // The queued clone is released once saved or skipped.
+                outFormat.Label.Dispose();
             }
         }
 
@@ -596,9 +614,16 @@ namespace App.Dithering
             {
                 if (!File.Exists(outFormat.Priority))
                 {
-                    // Unlike the image save, a write failure here is not caught. The exception
-                    // leaves LogLoop and ends the worker thread.
-                    File.WriteAllBytes(outFormat.Priority, outFormat.Label);
+                    // Like the image save, a write failure is reported and the rest are still
+                    // tried.
+                    try
+                    {
+                        File.WriteAllBytes(outFormat.Priority, outFormat.Label);
+                    }
+                    catch (Exception ex)
+                    {
+                        ScanBridge.WriteLog("", WarnLogLevel, string.Format("An exception occurred: {0}", ex.ToString()));
+                    }
                 }
             }
         }
@@ -616,12 +641,17 @@ namespace App.Dithering
                 FileInfo logFile = new FileInfo(LogFilePath);
                 if (logFile.Length >= MaxPayloadBytes)
                 {
-                    DeleteOldLogs();
-                    string archivePath = string.Format(DecoderHelpers.DecodeStringAlt(null, 2105269550, 5, 'V'), ScanFolder, now, StringDecoder.DecodeCachedString(5, null, 14L, 17531127));
-                    // If the archive name already exists, File.Move throws. This happens outside
-                    // the try below, so the exception leaves WriteTextRecords and this batch of
-                    // records is not written.
-                    File.Move(LogFilePath, archivePath);
+                    // If an old log can't be deleted or the archive name already exists, the log
+                    // is kept as it is and this batch is still appended to it.
+                    try
+                    {
+                        DeleteOldLogs();
+                        string archivePath = string.Format(DecoderHelpers.DecodeStringAlt(null, 2105269550, 5, 'V'), ScanFolder, now, StringDecoder.DecodeCachedString(5, null, 14L, 17531127));
+                        File.Move(LogFilePath, archivePath);
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
 

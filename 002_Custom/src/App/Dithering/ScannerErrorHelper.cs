@@ -26,7 +26,7 @@ namespace App.Dithering
         internal static void RaiseError(ScannerError2 error, bool throwException)
         {
             // Stays null until a case below assigns it. Every named failure member assigns its own
-            // exception, and only the default branch leaves it unassigned.
+            // exception, and the default branch a generic one.
             BraraRiaException exception = null;
 
             // Each case pairs one ScannerError2 member with the
@@ -158,8 +158,9 @@ namespace App.Dithering
                 case ScannerError2.ScanDoubleSheet:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_DOUBLE_SHEET);
                     break;
-                // Codes without a named member end up here, and nothing is assigned to exception.
+                // Codes without a named member end up here, as an unknown scanner error.
                 default:
+                    exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_UNKNOWN_ERROR);
                     break;
             }
 

@@ -437,6 +437,9 @@ namespace Custom.ObdaRix
             // returned by the query above. A side can remain null if the driver does not fill it.
             result = Driver.TransferImages(DeviceHandle, ref imageSideA, ref imageSideB, sizeA, sizeB);
 
+            if (!ScannerErrorHelper.HasError(result))
+                ScannerErrorHelper.RaiseErrorCode(result, true);
+
             container = new CImagesFromScannerContainer();
             container.ImageSideA = imageSideA;
             container.ImageSideB = imageSideB;
@@ -655,6 +658,14 @@ namespace Custom.ObdaRix
             {
                 ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelError, "Error total amount of memory is busted or bitmap object in use\n");
                 throw new BraraRiaException(BraraRiaException.ScannerError.ERR_OBJECT_OR_MEMORY_ERROR);
+            }
+            finally
+            {
+                // The redrawn canvas is this method's own; the caller's bitmap is left alone.
+                if (printBitmap != bBitmap)
+                {
+                    printBitmap.Dispose();
+                }
             }
 
             // A null result without an exception is treated as the same memory error.
