@@ -848,10 +848,16 @@ namespace DemoBraraRia
         }
 
         /// <summary>
-        /// Switches a status indicator between warning (orange icon, red label) and normal.
+        /// Switches a status indicator between warning (orange icon, red label) and normal. A scan
+        /// thread that reports a jam gets here too, so the change is marshalled when needed.
         /// </summary>
         private void ManagePaperJam(Label labelName, PictureBox pictureBoxName, bool verified)
         {
+            if (pictureBoxName.InvokeRequired)
+            {
+                this.Invoke(new System.Action(() => ManagePaperJam(labelName, pictureBoxName, verified)));
+                return;
+            }
             if (verified)
             {
                 pictureBoxName.Image = Properties.Resources.sts_1warning_orange;
