@@ -288,9 +288,9 @@ namespace BraraRia.Tests
 
         private static CuScannerStatus StatusWith(string field, object value)
         {
-            object record = new ScannerNative2.NativeScannerInfo();
-            typeof(ScannerNative2.NativeScannerInfo).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(record, value);
-            return new CuScannerStatus((ScannerNative2.NativeScannerInfo)record);
+            object record = new ScannerNative.NativeScannerInfo();
+            typeof(ScannerNative.NativeScannerInfo).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(record, value);
+            return new CuScannerStatus((ScannerNative.NativeScannerInfo)record);
         }
 
         [Fact]

@@ -11,7 +11,7 @@ namespace App.Dithering
     /// is success. Structures travel by pointer, and texts and data blocks come back through
     /// caller buffers whose capacity goes in, and whose filled length comes back, by reference.
     /// </summary>
-    internal sealed class ScannerNative
+    internal sealed partial class ScannerNative
     {
         /// <summary>
         /// File name of the scanner driver library that NativeLibraryLoader loads.
@@ -47,7 +47,7 @@ namespace App.Dithering
         internal delegate uint MarginsNative(uint handle, byte left, byte right);
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        internal delegate uint StatusNative(uint handle, ref ScannerNative2.NativeScannerInfo info);
+        internal delegate uint StatusNative(uint handle, ref ScannerNative.NativeScannerInfo info);
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         internal delegate uint CapabilityNative(uint handle, ref ScannerHelpers.ScanSettingsBlock info);
@@ -196,7 +196,7 @@ namespace App.Dithering
             return setOption(handle);
         }
 
-        internal uint GetDeviceInfo(uint handle, ref ScannerNative2.NativeScannerInfo info)
+        internal uint GetDeviceInfo(uint handle, ref ScannerNative.NativeScannerInfo info)
         {
             return getDeviceInfo(handle, ref info);
         }

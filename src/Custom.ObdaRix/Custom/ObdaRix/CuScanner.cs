@@ -174,12 +174,12 @@ namespace Custom.ObdaRix
         /// <returns> CuScannerStatus </returns>
         public CuScannerStatus GetStatus()
         {
-            ScannerNative2.NativeScannerInfo info;
+            ScannerNative.NativeScannerInfo info;
             uint result;
 
             // The structure is zeroed before the driver fills it by reference. Any field the
             // driver leaves untouched reads as zero in the returned status.
-            info = default(ScannerNative2.NativeScannerInfo);
+            info = default(ScannerNative.NativeScannerInfo);
             result = Driver.GetDeviceInfo(DeviceHandle, ref info);
 
             if (!ScannerErrorHelper.HasError(result))

@@ -316,7 +316,7 @@ namespace Custom.ObdaRix
         /// from the record, so the resulting object depends only on that snapshot and never on an
         /// earlier one.
         /// </summary>
-        internal CuScannerStatus(ScannerNative2.NativeScannerInfo status)
+        internal CuScannerStatus(ScannerNative.NativeScannerInfo status)
         {
             // Puts every field into a known state before the record is read. This keeps the object
             // consistent if a field is later left out of the mapping below.

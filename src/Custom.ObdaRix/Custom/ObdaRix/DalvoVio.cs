@@ -207,7 +207,7 @@ namespace Custom.ObdaRix
 		{
 			List<string> r = null;
 
-			ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, StringDecoder.DecoderHelpers.DecodeEnumerableString(5, 'ä', 208321047, typeof(ScannerNative2)));
+			ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, StringDecoder.DecoderHelpers.DecodeEnumerableString(5, 'ä', 208321047, typeof(ScannerNative)));
 
 			// Each call replaces the cached list. A later ConnectScanner matches against this
 			// list.
@@ -346,7 +346,7 @@ namespace Custom.ObdaRix
 			string nameId = null;
 			uint errorDL = 0;
 
-			ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, StringDecoder.DecoderHelpers.DecodeEnumerableString(7, '\u0007', 208321045, typeof(ScannerNative2)));
+			ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, StringDecoder.DecoderHelpers.DecodeEnumerableString(7, '\u0007', 208321045, typeof(ScannerNative)));
 
 			subDeviceFound = false;
 

@@ -1,8 +1,6 @@
 using System.Runtime.InteropServices;
 namespace App.Dithering {
-    internal sealed class ScannerNative2 {
-        public ScannerNative2() {
-        }
+    internal sealed partial class ScannerNative {
         /// <summary>
         /// Pack = 1 places every field without padding, so the field order and types must match the
         /// native layout exactly. Reordering fields or changing a type moves every later offset.
