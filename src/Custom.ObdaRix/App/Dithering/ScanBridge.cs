@@ -357,9 +357,9 @@ namespace App.Dithering
 			if (ScanState != 1) return;
 
 			TextConfig message = new TextConfig();
-			message.Priority = level;
-			message.Label = dateTime;
-			message.Identifier = line;
+			message.Level = level;
+			message.Time = dateTime;
+			message.Text = line;
 
 			SpinWait.SpinUntil(TryLockQueue);
 
@@ -385,12 +385,12 @@ namespace App.Dithering
 			String fileName = DirectoryImage + "\\" + dateTime + "." + extension;
 
 			ImageConfig saveProcessing = new ImageConfig();
-			((ConfigBase)saveProcessing).Priority = level;
-			((ConfigBase)saveProcessing).Label = dateTime;
+			saveProcessing.Level = level;
+			saveProcessing.Time = dateTime;
 			// The bitmap is cloned because the worker saves it later, and the caller may dispose
 			// or change its own bitmap in the meantime.
-			saveProcessing.Label = (Bitmap)bitmap.Clone();
-			saveProcessing.Priority = fileName;
+			saveProcessing.Image = (Bitmap)bitmap.Clone();
+			saveProcessing.FilePath = fileName;
 			saveProcessing.Format = format;
 
 			SpinWait.SpinUntil(TryLockQueue);
@@ -417,10 +417,10 @@ namespace App.Dithering
 			String fileName = DirectoryImage + "\\" + dateTime + "." + extension;
 
 			BufferConfig saveProcessing = new BufferConfig();
-			((ConfigBase)saveProcessing).Priority = level;
-			((ConfigBase)saveProcessing).Label = dateTime;
-			saveProcessing.Label = receivedBytes;
-			saveProcessing.Priority = fileName;
+			saveProcessing.Level = level;
+			saveProcessing.Time = dateTime;
+			saveProcessing.Data = receivedBytes;
+			saveProcessing.FilePath = fileName;
 
 			SpinWait.SpinUntil(TryLockQueue);
 
@@ -547,9 +547,9 @@ namespace App.Dithering
 			title = String.Format("{0}{1}", title, length);
 
 			TextConfig header = new TextConfig();
-			header.Priority = level;
-			header.Label = dateTime;
-			header.Identifier = String.Format("{0}{1}", source, prefixOfLogMessages + title);
+			header.Level = level;
+			header.Time = dateTime;
+			header.Text = String.Format("{0}{1}", source, prefixOfLogMessages + title);
 
 			SpinWait.SpinUntil(TryLockQueue);
 
@@ -584,9 +584,9 @@ namespace App.Dithering
 				if (charPart.Length == bytesPerLine)
 				{
 					TextConfig line = new TextConfig();
-					line.Priority = level;
-					line.Label = dateTime;
-					line.Identifier = hexPart + separator + charPart;
+					line.Level = level;
+					line.Time = dateTime;
+					line.Text = hexPart + separator + charPart;
 
 					SpinWait.SpinUntil(TryLockQueue);
 
@@ -609,9 +609,9 @@ namespace App.Dithering
 				}
 
 				TextConfig lastLine = new TextConfig();
-				lastLine.Priority = level;
-				lastLine.Label = dateTime;
-				lastLine.Identifier = hexPart + separator + charPart;
+				lastLine.Level = level;
+				lastLine.Time = dateTime;
+				lastLine.Text = hexPart + separator + charPart;
 
 				SpinWait.SpinUntil(TryLockQueue);
 
@@ -655,11 +655,11 @@ namespace App.Dithering
 
 			foreach (ImageConfig message in messages)
 			{
-				if (!File.Exists(message.Priority))
+				if (!File.Exists(message.FilePath))
 				{
 					try
 					{
-						message.Label.Save(message.Priority, message.Format);
+						message.Image.Save(message.FilePath, message.Format);
 					}
 					catch (Exception ex)
 					{
@@ -667,7 +667,7 @@ namespace App.Dithering
 					}
 				}
 				// The queued clone is released once saved or skipped.
-				message.Label.Dispose();
+				message.Image.Dispose();
 			}
 		}
 
@@ -675,12 +675,12 @@ namespace App.Dithering
 		{
 			foreach (BufferConfig message in messages)
 			{
-				if (File.Exists(message.Priority)) continue;
+				if (File.Exists(message.FilePath)) continue;
 
 				// A failed write is logged like a failed image save, and the rest are still tried.
 				try
 				{
-					File.WriteAllBytes(message.Priority, message.Label);
+					File.WriteAllBytes(message.FilePath, message.Data);
 				}
 				catch (Exception ex)
 				{
@@ -723,7 +723,7 @@ namespace App.Dithering
 
 				foreach (TextConfig message in messages)
 				{
-					streamWriter.WriteLine(message.Label + message.Identifier);
+					streamWriter.WriteLine(message.Time + message.Text);
 				}
 			}
 			catch (Exception)

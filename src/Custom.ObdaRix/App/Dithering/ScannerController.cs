@@ -357,12 +357,12 @@ namespace App.Dithering
             string saveFile = string.Concat(pathParts);
 
             ImageConfig entry = new ImageConfig();
-            ((ConfigBase)entry).Priority = level;
-            ((ConfigBase)entry).Label = timeText;
+            entry.Level = level;
+            entry.Time = timeText;
             // The bitmap is cloned so the caller can dispose or change its own copy while this
             // entry waits in the queue.
-            entry.Label = (Bitmap)bitmap.Clone();
-            entry.Priority = saveFile;
+            entry.Image = (Bitmap)bitmap.Clone();
+            entry.FilePath = saveFile;
             entry.Format = format;
             Enqueue(entry);
             return saveFile;
@@ -393,10 +393,10 @@ namespace App.Dithering
             string saveFile = string.Concat(pathParts);
 
             BufferConfig entry = new BufferConfig();
-            ((ConfigBase)entry).Priority = level;
-            ((ConfigBase)entry).Label = timeText;
-            entry.Label = data;
-            entry.Priority = saveFile;
+            entry.Level = level;
+            entry.Time = timeText;
+            entry.Data = data;
+            entry.FilePath = saveFile;
             Enqueue(entry);
             return saveFile;
         }
@@ -590,13 +590,13 @@ namespace App.Dithering
             {
                 // An existing file is never overwritten. A second entry with the same timestamp
                 // and name is skipped.
-                if (!File.Exists(outFormat.Priority))
+                if (!File.Exists(outFormat.FilePath))
                 {
                     try
                     {
                         // A failed save is reported through ScanBridge at WarnLogLevel, and the
                         // remaining images are still attempted.
-                        outFormat.Label.Save(outFormat.Priority, outFormat.Format);
+                        outFormat.Image.Save(outFormat.FilePath, outFormat.Format);
                     }
                     catch (Exception ex)
                     {
@@ -604,7 +604,7 @@ namespace App.Dithering
                     }
                 }
                 // The queued clone is released once saved or skipped.
-                outFormat.Label.Dispose();
+                outFormat.Image.Dispose();
             }
         }
 
@@ -612,13 +612,13 @@ namespace App.Dithering
         {
             foreach (BufferConfig outFormat in outData)
             {
-                if (!File.Exists(outFormat.Priority))
+                if (!File.Exists(outFormat.FilePath))
                 {
                     // Like the image save, a write failure is reported and the rest are still
                     // tried.
                     try
                     {
-                        File.WriteAllBytes(outFormat.Priority, outFormat.Label);
+                        File.WriteAllBytes(outFormat.FilePath, outFormat.Data);
                     }
                     catch (Exception ex)
                     {
@@ -672,7 +672,7 @@ namespace App.Dithering
                 {
                     foreach (TextConfig record in records)
                     {
-                        writer.WriteLine(string.Concat(record.Label, record.Identifier));
+                        writer.WriteLine(string.Concat(record.Time, record.Text));
                     }
                 }
             }
@@ -684,9 +684,9 @@ namespace App.Dithering
         private static TextConfig CreateTextRecord(byte level, string timeText, string text)
         {
             TextConfig record = new TextConfig();
-            ((ConfigBase)record).Priority = level;
-            record.Label = timeText;
-            record.Identifier = text;
+            record.Level = level;
+            record.Time = timeText;
+            record.Text = text;
             return record;
         }
 

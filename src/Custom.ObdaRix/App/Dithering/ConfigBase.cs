@@ -1,38 +1,38 @@
 namespace App.Dithering {
     internal class ConfigBase {
-        private byte priority;
-        private string label;
-        public byte Priority {
+        private byte level;
+        private string time;
+        public byte Level {
             get {
-                return priority;
+                return level;
             }
             set {
-                priority = value;
+                level = value;
             }
         }
-        public string Label {
+        public string Time {
             get {
-                return label;
+                return time;
             }
             set {
-                label = value;
+                time = value;
             }
         }
         public ConfigBase() {
         }
     }
     internal sealed class BufferConfig : ConfigBase {
-        private string priorityText;
+        private string filePath;
         private byte[] data;
-        public string Priority {
+        public string FilePath {
             get {
-                return priorityText;
+                return filePath;
             }
             set {
-                priorityText = value;
+                filePath = value;
             }
         }
-        public byte[] Label {
+        public byte[] Data {
             get {
                 return data;
             }
@@ -44,18 +44,18 @@ namespace App.Dithering {
         }
     }
     internal sealed class ImageConfig : ConfigBase {
-        private string priorityText;
+        private string filePath;
         private System.Drawing.Bitmap image;
         private System.Drawing.Imaging.ImageFormat format;
-        public string Priority {
+        public string FilePath {
             get {
-                return priorityText;
+                return filePath;
             }
             set {
-                priorityText = value;
+                filePath = value;
             }
         }
-        public System.Drawing.Bitmap Label {
+        public System.Drawing.Bitmap Image {
             get {
                 return image;
             }
@@ -75,13 +75,13 @@ namespace App.Dithering {
         }
     }
     internal sealed class TextConfig : ConfigBase {
-        private string identifier;
-        public string Identifier {
+        private string text;
+        public string Text {
             get {
-                return identifier;
+                return text;
             }
             set {
-                identifier = value;
+                text = value;
             }
         }
         public TextConfig() {
