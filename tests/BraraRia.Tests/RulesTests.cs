@@ -37,19 +37,19 @@ namespace BraraRia.Tests
 
             ScannerHelpers.ScanParameters packed = parameters.BuildDeviceSettings();
 
-            Assert.Equal(1u, packed.Top);
-            Assert.Equal(0u, packed.Height);
-            Assert.Equal(55u, packed.Left);
+            Assert.Equal(1u, packed.CropDeskew);
+            Assert.Equal(0u, packed.HardwareDeskewing);
+            Assert.Equal(55u, packed.JpegQuality);
             Assert.Equal(-7, packed.Brightness);
-            Assert.Equal(2, packed.Level);
-            Assert.Equal(0u, packed.Resolution);
-            Assert.Equal(600u, (uint)packed.Speed);
+            Assert.Equal(2, packed.Retries);
+            Assert.Equal(0u, packed.Unused);
+            Assert.Equal(600u, (uint)packed.Resolution);
             Assert.Equal(0x0108, (int)packed.PixelFormat);
-            Assert.Equal(ScannerHelpers.ScanDataType.Compressed, packed.DataType);
-            Assert.Equal(ScannerHelpers.ScanPageFormat.Postcard, packed.PageFormat);
-            Assert.Equal(ScannerHelpers.ScanOrientation.Landscape, packed.Orientation);
-            Assert.Equal(ScannerHelpers.ScanMode.AutoDetect, packed.Mode);
-            Assert.Equal(ScannerHelpers.DuplexSide.Front, packed.Side);
+            Assert.Equal(ScannerHelpers.ScanDataType.Compressed, packed.Side);
+            Assert.Equal(ScannerHelpers.ScanPageFormat.Postcard, packed.FileFormat);
+            Assert.Equal(ScannerHelpers.ScanOrientation.Landscape, packed.Movement);
+            Assert.Equal(ScannerHelpers.ScanMode.AutoDetect, packed.DoubleSheetDetection);
+            Assert.Equal(ScannerHelpers.DuplexSide.Front, packed.PaperHeldBackDetection);
             Assert.Equal(0x0618, (int)new CuScanParameters().BuildDeviceSettings().PixelFormat);
 
             parameters.ImageColorDepth = PixelFormat.Format32bppArgb;
@@ -131,15 +131,15 @@ namespace BraraRia.Tests
             foreach (KeyValuePair<LedBarSetting.OnOffFlash, ScannerHelpers.ScanSource> mode in modes)
             {
                 setting.OnOffLed = mode.Key;
-                Assert.Equal(mode.Value, setting.BuildLedState().Source);
+                Assert.Equal(mode.Value, setting.BuildLedState().Mode);
             }
 
             ScannerHelpers.ScanJobHeader state = setting.BuildLedState();
-            Assert.Equal(5u, state.Length);
-            Assert.Equal(0u, state.Offset);
-            Assert.Equal(255, state.Brightness);
-            Assert.Equal(20, state.Contrast);
-            Assert.Equal(255, state.Threshold);
+            Assert.Equal(5u, state.Channels);
+            Assert.Equal(0u, state.ResetPrevious);
+            Assert.Equal(255, state.Red);
+            Assert.Equal(20, state.Green);
+            Assert.Equal(255, state.Blue);
 
             setting.OnOffLed = (LedBarSetting.OnOffFlash)3;
             Assert.Equal(BraraRiaException.ScannerError.ERR_NULL_OR_INVALID_PARAM,
@@ -229,7 +229,7 @@ namespace BraraRia.Tests
             Assert.Null(FolderSizer.ReadStructure(new byte[4], 0, typeof(ScannerHelpers.ScanStatusBlock)));
             byte[] block = new byte[64];
             block[2] = 9;
-            Assert.Equal(9, ((ScannerHelpers.ScanStatusBlock)FolderSizer.ReadStructure(block, 0, typeof(ScannerHelpers.ScanStatusBlock))).Error);
+            Assert.Equal(9, ((ScannerHelpers.ScanStatusBlock)FolderSizer.ReadStructure(block, 0, typeof(ScannerHelpers.ScanStatusBlock))).SpaceThreshold);
         }
 
         [Fact]
@@ -255,23 +255,26 @@ namespace BraraRia.Tests
         [Fact]
         public void StatusRecordFieldsMapOntoTheirStatusProperties()
         {
+            string[] flags = { "DoubleSheet", "ScanCanceled", "ScanInProgress", "LoadingPaper", "CoverOpen", "PaperJam",
+                "PaperHeldBack", "MotorOn", "TicketOnEnterCenter", "TicketOnEnterA4", "TicketLoaded", "TicketOnExit",
+                "PrintHeadReady", "ExternalCoverOpen" };
             string[] settings = { "DoubleSheet", "ScanCanceled", "ScanInProgress", "LoadingPaper", "CoverOpen", "PaperJam",
                 "JamPaperHeldBack", "MotorIsON", "TicketOnEnterCenter", "TicketOnEnterA4", "TicketLoaded", "TicketOnExit",
                 "PrintHeadReady", "ExternalCoverOpen" };
             Dictionary<string, string> sensors = new Dictionary<string, string>
             {
-                { "SensorFlags", "SensorInputFarRight" }, { "MotorFlags", "SensorInputCenterRight" },
-                { "LedFlags", "SensorInputCenterLeft" }, { "ImageFlags", "SensorInputFarLeft" },
-                { "ErrorFlags", "SensorInternalLeft" }, { "ModeFlags", "SensorInternalRight" },
-                { "StatusFlags", "SensorOutputFarRight" }, { "ExtraFlags", "SensorOutputCenterRight" },
-                { "ReservedFlagsA", "SensorOutputCenterLeft" }, { "ReservedFlagsB", "SensorOutputFarLeft" },
-                { "StatusFlag2", "SensorVoidPrintHead" },
+                { "InputFarRight", "SensorInputFarRight" }, { "InputCenterRight", "SensorInputCenterRight" },
+                { "InputCenterLeft", "SensorInputCenterLeft" }, { "InputFarLeft", "SensorInputFarLeft" },
+                { "InternalLeft", "SensorInternalLeft" }, { "InternalRight", "SensorInternalRight" },
+                { "OutputFarRight", "SensorOutputFarRight" }, { "OutputCenterRight", "SensorOutputCenterRight" },
+                { "OutputCenterLeft", "SensorOutputCenterLeft" }, { "OutputFarLeft", "SensorOutputFarLeft" },
+                { "VoidPrintHead", "SensorVoidPrintHead" },
             };
             PropertyInfo[] properties = typeof(CuScannerStatus).GetProperties();
 
             for (int i = 0; i < settings.Length; i++)
             {
-                CuScannerStatus status = StatusWith("Setting" + (i + 1), (uint)(i + 1));
+                CuScannerStatus status = StatusWith(flags[i], (uint)(i + 1));
                 foreach (PropertyInfo property in properties)
                     if (property.PropertyType == typeof(bool))
                         Assert.Equal(property.Name == settings[i], (bool)property.GetValue(status));

@@ -68,23 +68,23 @@ namespace App.Dithering
         [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
         internal struct ScanBatchHeader
         {
-            public uint PageCount;
-            public uint Checksum;
-            public uint Timestamp;
+            public uint Handle;
+            public uint VendorId;
+            public uint ProductId;
             /// <summary>
             /// ByValTStr marshals the string inline as a fixed-size character array, not as a
             /// pointer.
             /// </summary>
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = (int)MaxLabelLength)]
             public string Label;
-            public ScannerType Source;
+            public ScannerType Type;
             public ScannerHelpers.ScanFileType FileType;
             /// <summary>
             /// Payload must hold exactly 63 bytes when marshalled to native memory; a shorter or
             /// null array does not fill the fixed slot.
             /// </summary>
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 63)]
-            public byte[] Payload;
+            public byte[] Reserved;
         }
 
         internal enum ScanState : uint
@@ -159,20 +159,20 @@ namespace App.Dithering
         }
 
         /// <summary>
-        /// Packed sequential layout: the uint-backed Source sits between two uints, and the three
-        /// single-byte fields are followed directly by the 64-byte Data array.
+        /// Packed sequential layout: the uint-backed Mode sits between two uints, and the three
+        /// single-byte fields are followed directly by the 64-byte Reserved array.
         /// </summary>
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         internal struct ScanJobHeader
         {
-            internal uint Length;
-            internal ScannerHelpers.ScanSource Source;
-            internal uint Offset;
-            internal byte Brightness;
-            internal byte Contrast;
-            internal byte Threshold;
+            internal uint Channels;
+            internal ScannerHelpers.ScanSource Mode;
+            internal uint ResetPrevious;
+            internal byte Red;
+            internal byte Green;
+            internal byte Blue;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-            public byte[] Data;
+            public byte[] Reserved;
         }
 
         internal enum ScanDataType : byte
@@ -274,23 +274,23 @@ namespace App.Dithering
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         internal struct ScanSettingsBlock
         {
-            internal ScannerType Device;
-            internal uint Left;
-            internal uint Top;
-            internal uint Width;
-            internal uint Height;
-            internal uint Dpi;
-            internal uint Contrast;
-            internal uint Gamma;
-            internal uint Sharpness;
-            internal uint Threshold;
-            internal uint Quality;
+            internal ScannerType PaperMaxSize;
+            internal uint DoubleSheetSensor;
+            internal uint PaperHeldBackSensor;
+            internal uint CoverOpenSensor;
+            internal uint CisUp;
+            internal uint CisDown;
+            internal uint DoubleMotor;
+            internal uint MagneticInkReader;
+            internal uint LedBar;
+            internal uint RgbLedBar;
+            internal uint HardwareDeskewing;
             /// <summary>
-            /// Lut is always 27 uints (108 bytes) inline; arrays of another length do not match the
+            /// Reserved is always 27 uints (108 bytes) inline; arrays of another length do not match the
             /// native layout.
             /// </summary>
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 27)]
-            internal uint[] Lut;
+            internal uint[] Reserved;
             internal byte Flags;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 31)]
             internal byte[] Extra;
@@ -299,45 +299,45 @@ namespace App.Dithering
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         internal struct ScanDeviceInfo
         {
-            internal byte Id;
+            internal byte CropThreshold;
             /// <summary>
-            /// State is uint-backed, so it takes four bytes directly after the one-byte Id with no
-            /// alignment padding.
+            /// Precision is uint-backed, so it takes four bytes directly after the one-byte
+            /// CropThreshold with no alignment padding.
             /// </summary>
-            internal ScannerHelpers.ScanState State;
+            internal ScannerHelpers.ScanState Precision;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 62)]
-            internal byte[] Serial;
+            internal byte[] Reserved;
         }
 
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         internal struct ScanStatusBlock
         {
-            internal byte Ready;
-            internal byte Busy;
-            internal byte Error;
+            internal byte PeakFilter;
+            internal byte AdcThreshold;
+            internal byte SpaceThreshold;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 61)]
-            internal byte[] Message;
+            internal byte[] Reserved;
         }
 
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         internal struct ScanImageHeader
         {
             /// <summary>
-            /// Handle is pointer-sized, so the offsets of every later field differ between 32-bit
+            /// Buffer is pointer-sized, so the offsets of every later field differ between 32-bit
             /// and 64-bit processes.
             /// </summary>
-            public IntPtr Handle;
+            public IntPtr Buffer;
+            public uint Size;
             public uint Width;
             public uint Height;
-            public uint Stride;
             public ScannerHelpers.ScanPixelFormat PixelFormat;
-            public ScannerHelpers.ScanPageFormat PageFormat;
-            public ScannerHelpers.ScanDataType DataType;
+            public ScannerHelpers.ScanPageFormat FileFormat;
+            public ScannerHelpers.ScanDataType Side;
             /// <summary>
-            /// ScanSpeed is uint-backed, so Speed is four bytes wide even though the two fields
+            /// ScanSpeed is uint-backed, so Resolution is four bytes wide even though the two fields
             /// before it are one byte each.
             /// </summary>
-            public ScannerHelpers.ScanSpeed Speed;
+            public ScannerHelpers.ScanSpeed Resolution;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 128)]
             public byte[] Thumbnail;
         }
@@ -349,19 +349,19 @@ namespace App.Dithering
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         internal struct ScanParameters
         {
-            internal ScannerHelpers.ScanDataType DataType;
-            internal ScannerHelpers.ScanSpeed Speed;
+            internal ScannerHelpers.ScanDataType Side;
+            internal ScannerHelpers.ScanSpeed Resolution;
             internal ScannerHelpers.ScanPixelFormat PixelFormat;
-            internal ScannerHelpers.ScanPageFormat PageFormat;
-            internal uint Left;
-            internal uint Top;
-            internal uint Height;
-            internal ScannerHelpers.ScanOrientation Orientation;
-            internal ScannerHelpers.ScanMode Mode;
-            internal ScannerHelpers.DuplexSide Side;
+            internal ScannerHelpers.ScanPageFormat FileFormat;
+            internal uint JpegQuality;
+            internal uint CropDeskew;
+            internal uint HardwareDeskewing;
+            internal ScannerHelpers.ScanOrientation Movement;
+            internal ScannerHelpers.ScanMode DoubleSheetDetection;
+            internal ScannerHelpers.DuplexSide PaperHeldBackDetection;
             internal int Brightness;
-            internal uint Resolution;
-            internal byte Level;
+            internal uint Unused;
+            internal byte Retries;
             /// <summary>
             /// Reserved must be exactly 115 bytes so that the total struct size matches the native
             /// record.

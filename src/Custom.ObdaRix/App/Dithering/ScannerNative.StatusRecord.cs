@@ -7,37 +7,37 @@ namespace App.Dithering {
         /// </summary>
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         internal struct NativeScannerInfo {
-            internal ScannerHelpers.ScanToggle SensorFlags;
-            internal ScannerHelpers.ScanToggle MotorFlags;
-            internal ScannerHelpers.ScanToggle LedFlags;
-            internal ScannerHelpers.ScanToggle ImageFlags;
-            internal ScannerHelpers.ScanToggle ErrorFlags;
-            internal ScannerHelpers.ScanToggle ModeFlags;
-            internal ScannerHelpers.ScanToggle StatusFlags;
-            internal ScannerHelpers.ScanToggle ExtraFlags;
-            internal ScannerHelpers.ScanToggle ReservedFlagsA;
-            internal ScannerHelpers.ScanToggle ReservedFlagsB;
-            internal uint Setting1;
-            internal uint Setting2;
-            internal uint Setting3;
-            internal uint Setting4;
-            internal uint Setting5;
-            internal uint Setting6;
-            internal uint Setting7;
-            internal uint Setting8;
-            internal uint Setting9;
-            internal uint Setting10;
-            internal uint Setting11;
-            internal uint Setting12;
-            internal ScannerHelpers.ScanToggle StatusFlag2;
-            internal uint Setting13;
-            internal uint Setting14;
+            internal ScannerHelpers.ScanToggle InputFarRight;
+            internal ScannerHelpers.ScanToggle InputCenterRight;
+            internal ScannerHelpers.ScanToggle InputCenterLeft;
+            internal ScannerHelpers.ScanToggle InputFarLeft;
+            internal ScannerHelpers.ScanToggle InternalLeft;
+            internal ScannerHelpers.ScanToggle InternalRight;
+            internal ScannerHelpers.ScanToggle OutputFarRight;
+            internal ScannerHelpers.ScanToggle OutputCenterRight;
+            internal ScannerHelpers.ScanToggle OutputCenterLeft;
+            internal ScannerHelpers.ScanToggle OutputFarLeft;
+            internal uint DoubleSheet;
+            internal uint ScanCanceled;
+            internal uint ScanInProgress;
+            internal uint LoadingPaper;
+            internal uint CoverOpen;
+            internal uint PaperJam;
+            internal uint PaperHeldBack;
+            internal uint MotorOn;
+            internal uint TicketOnEnterCenter;
+            internal uint TicketOnEnterA4;
+            internal uint TicketLoaded;
+            internal uint TicketOnExit;
+            internal ScannerHelpers.ScanToggle VoidPrintHead;
+            internal uint PrintHeadReady;
+            internal uint ExternalCoverOpen;
             /// <summary>
             /// Exactly 119 bytes are marshalled inline. The array must hold 119 elements when the
             /// struct is passed to native code.
             /// </summary>
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 119)]
-            public byte[] RawBytes;
+            public byte[] Reserved;
         }
     }
 }

@@ -283,9 +283,9 @@ namespace App.Dithering
             if (result != 0)
                 return result;
 
-            if (headerA.Handle != IntPtr.Zero)
+            if (headerA.Buffer != IntPtr.Zero)
                 sideA = new ImageFromScanner(headerA);
-            if (headerB.Handle != IntPtr.Zero)
+            if (headerB.Buffer != IntPtr.Zero)
                 sideB = new ImageFromScanner(headerB);
             return result;
         }

@@ -102,26 +102,23 @@ namespace Custom.ObdaRix
             // ConvertFromOutputFormat throws on an unsupported depth.
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, DescribeSettings());
             ScannerHelpers.ScanParameters scanImage = new ScannerHelpers.ScanParameters();
-            // The device's fields are reused for other meanings: Top carries CropDeskew as 0 or 1,
-            // Height carries HardwareDeskewing and Left carries the JPEG quality. These slots must
-            // match what the driver reads, not what the field names suggest.
-            scanImage.Top = Convert.ToUInt32(CropDeskew);
+            // CropDeskew and HardwareDeskewing are sent as 0 or 1.
+            scanImage.CropDeskew = Convert.ToUInt32(CropDeskew);
             // These casts keep the numeric value unchanged, so the enum numbers of
             // DoubleSheetDetectOpt and PaperHeldBackDetectionOpt must equal the driver's codes.
-            scanImage.Mode = (ScannerHelpers.ScanMode)DoubleSheetDetection;
-            scanImage.Side = (ScannerHelpers.DuplexSide) PaperHeldBackDetection;
-            scanImage.Height = Convert.ToUInt32(HardwareDeskewing);
-            scanImage.Left = JpgQuality;
+            scanImage.DoubleSheetDetection = (ScannerHelpers.ScanMode)DoubleSheetDetection;
+            scanImage.PaperHeldBackDetection = (ScannerHelpers.DuplexSide) PaperHeldBackDetection;
+            scanImage.HardwareDeskewing = Convert.ToUInt32(HardwareDeskewing);
+            scanImage.JpegQuality = JpgQuality;
             scanImage.Brightness = Brightness;
-            scanImage.Level = NumRetryMovementBeforeStartScan;
-            // This field is always sent as 0. The real resolution travels in the Speed field, cast
-            // from the numeric dpi value.
-            scanImage.Resolution = Convert.ToUInt32(false);
-            scanImage.Speed = (ScannerHelpers.ScanSpeed) Resolution;
-            scanImage.Orientation = ToDeviceMovement(TicketAfterScanMovement);
+            scanImage.Retries = NumRetryMovementBeforeStartScan;
+            // This field is always sent as 0. The resolution is cast from the numeric dpi value.
+            scanImage.Unused = Convert.ToUInt32(false);
+            scanImage.Resolution = (ScannerHelpers.ScanSpeed) Resolution;
+            scanImage.Movement = ToDeviceMovement(TicketAfterScanMovement);
             scanImage.PixelFormat = ConvertFromOutputFormat(ImageColorDepth, ScanColorChannel);
-            scanImage.PageFormat = ToDeviceFormat(ImageOutFormat);
-            scanImage.DataType = ToDeviceSide(ScanSide);
+            scanImage.FileFormat = ToDeviceFormat(ImageOutFormat);
+            scanImage.Side = ToDeviceSide(ScanSide);
             return scanImage;
         }
 

@@ -326,100 +326,95 @@ namespace Custom.ObdaRix
             // tell it apart from an instance that was never loaded.
             this.isInitialized = true;
             
-            // Any nonzero value in a setting counts as true, not only 1, so flags that the device
+            // Any nonzero value in a flag counts as true, not only 1, so flags that the device
             // reports as bit masks or counters still read as set.
-            if (status.Setting1 == 0x00000000)
+            if (status.DoubleSheet == 0x00000000)
                 this.DoubleSheet = false;
             else
                 this.DoubleSheet = true;
 
 
-            if (status.Setting7 == 0x00000000)
+            if (status.PaperHeldBack == 0x00000000)
                 this.JamPaperHeldBack = false;
             else
                 this.JamPaperHeldBack = true;
 
 
 
-            // LoadingPaper comes from Setting4. The setting numbers do not follow the order of the
-            // assignments, so each one must be matched by name when the mapping changes.
-            if (status.Setting4 == 0x00000000)
+            if (status.LoadingPaper == 0x00000000)
                 this.LoadingPaper = false;
             else
                 this.LoadingPaper = true;
 
-            if (status.Setting8 == 0x00000000)
+            if (status.MotorOn == 0x00000000)
                 this.MotorIsON = false;
             else
                 this.MotorIsON = true;
 
-            if (status.Setting6 == 0x00000000)
+            if (status.PaperJam == 0x00000000)
                 this.PaperJam = false;
             else
                 this.PaperJam = true;
 
-            if (status.Setting2 == 0x00000000)
+            if (status.ScanCanceled == 0x00000000)
                 this.ScanCanceled = false;
             else
                 this.ScanCanceled = true;
             
-            if (status.Setting3 == 0x00000000)
+            if (status.ScanInProgress == 0x00000000)
                 this.ScanInProgress = false;
             else
                 this.ScanInProgress = true;
             
-            if (status.Setting5 == 0x00000000)
+            if (status.CoverOpen == 0x00000000)
                 this.CoverOpen = false;
             else
                 this.CoverOpen = true;
 
-            if (status.Setting11 == 0x00000000)
+            if (status.TicketLoaded == 0x00000000)
                 this.TicketLoaded = false;
             else
                 this.TicketLoaded = true;
 
-            if (status.Setting10 == 0x00000000)
+            if (status.TicketOnEnterA4 == 0x00000000)
                 this.TicketOnEnterA4 = false;
             else
                 this.TicketOnEnterA4 = true;
 
-            if (status.Setting9 == 0x00000000)
+            if (status.TicketOnEnterCenter == 0x00000000)
                 this.TicketOnEnterCenter = false;
             else
                 this.TicketOnEnterCenter = true;
 
-            if (status.Setting12 == 0x00000000)
+            if (status.TicketOnExit == 0x00000000)
                 this.TicketOnExit = false;
             else
                 this.TicketOnExit = true;
 
-            // PrintHeadReady and ExternalCoverOpen read Setting13 and Setting14, the last settings
-            // used. ResetStatus also clears both of them.
-            if (status.Setting13 == 0x00000000)
+            // ResetStatus also clears PrintHeadReady and ExternalCoverOpen.
+            if (status.PrintHeadReady == 0x00000000)
                 this.PrintHeadReady = false;
             else
                 this.PrintHeadReady = true;
 
-            if (status.Setting14 == 0x00000000)
+            if (status.ExternalCoverOpen == 0x00000000)
                 this.ExternalCoverOpen = false;
             else
                 this.ExternalCoverOpen = true;
 
             // Each raw field is cast to a byte-backed SensorStatus without range checking, so a
             // value other than 0, 1 or 255 is stored as is and is not one of the named members.
-            // The field names of the native record do not describe the sensors; the pairing here
-            // is the only link between them, so the mapping must be kept line for line.
-            this.SensorInputCenterLeft = (SensorStatus)status.LedFlags;
-            this.SensorInputCenterRight = (SensorStatus)status.MotorFlags;
-            this.SensorInputFarLeft = (SensorStatus)status.ImageFlags;
-            this.SensorInputFarRight = (SensorStatus)status.SensorFlags;
-            this.SensorInternalLeft = (SensorStatus)status.ErrorFlags;
-            this.SensorInternalRight = (SensorStatus)status.ModeFlags;
-            this.SensorOutputCenterLeft = (SensorStatus)status.ReservedFlagsA;
-            this.SensorOutputCenterRight = (SensorStatus)status.ExtraFlags;
-            this.SensorOutputFarLeft = (SensorStatus)status.ReservedFlagsB;
-            this.SensorOutputFarRight = (SensorStatus)status.StatusFlags;
-            this.SensorVoidPrintHead = (SensorStatus)status.StatusFlag2;
+            this.SensorInputCenterLeft = (SensorStatus)status.InputCenterLeft;
+            this.SensorInputCenterRight = (SensorStatus)status.InputCenterRight;
+            this.SensorInputFarLeft = (SensorStatus)status.InputFarLeft;
+            this.SensorInputFarRight = (SensorStatus)status.InputFarRight;
+            this.SensorInternalLeft = (SensorStatus)status.InternalLeft;
+            this.SensorInternalRight = (SensorStatus)status.InternalRight;
+            this.SensorOutputCenterLeft = (SensorStatus)status.OutputCenterLeft;
+            this.SensorOutputCenterRight = (SensorStatus)status.OutputCenterRight;
+            this.SensorOutputFarLeft = (SensorStatus)status.OutputFarLeft;
+            this.SensorOutputFarRight = (SensorStatus)status.OutputFarRight;
+            this.SensorVoidPrintHead = (SensorStatus)status.VoidPrintHead;
         }
 
 

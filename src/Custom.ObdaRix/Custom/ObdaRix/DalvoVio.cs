@@ -122,9 +122,9 @@ namespace Custom.ObdaRix
 			foreach (ScanBatchHeader d in headers)
 			{
 				string[] parts = {
-					Utilities.FormatText<string, object>(StringDecoder.DecodeCachedString(4, null, 0L, 17531860), d.Checksum, 614, 583),
+					Utilities.FormatText<string, object>(StringDecoder.DecodeCachedString(4, null, 0L, 17531860), d.VendorId, 614, 583),
 					StringDecoder.DecoderHelpers.DecodeStringAlt(null, 2105269335, 4, '\u0012'),
-					Utilities.FormatText<string, object>(StringDecoder.DecodeCachedString(6, null, 10L, 17531862), d.Timestamp, 858, 891),
+					Utilities.FormatText<string, object>(StringDecoder.DecodeCachedString(6, null, 10L, 17531862), d.ProductId, 858, 891),
 					StringDecoder.DecoderHelpers.DecodeStringAlt(null, 2105269335, 4, '\u007F'),
 					d.Label
 				};
@@ -256,7 +256,7 @@ namespace Custom.ObdaRix
 		public CuScanner ConnectScanner(string scannerDeviceUSBDeclaration)
 		{
 			bool subDeviceFound = false;
-			string dllName = null; uint version = 0;
+			string scannerName = null; uint deviceHandle = 0;
 
 			ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, StringDecoder.DecoderHelpers.DecodeEnumerableString(5, '¢', 208321047, typeof(ScannerHelpers.ScanImageHeader)));
 
@@ -301,13 +301,13 @@ namespace Custom.ObdaRix
 			foreach (ScanBatchHeader info in scannerInfos)
 			{
 				// The requested declaration is matched against each entry's Label. The first match
-				// supplies the name and the PageCount that are passed to CuScanner.
+				// supplies the name and the Handle that are passed to CuScanner.
 				if (!(Utilities.ResourceDecoder.TextHelpers.CompareStrings<string, string>(scannerDeviceUSBDeclaration, info.Label, 'ʬ', 657)))
 					continue;
 
 				subDeviceFound = true;
-				dllName = info.Label;
-				version = info.PageCount;
+				scannerName = info.Label;
+				deviceHandle = info.Handle;
 				break;
 			}
 
@@ -318,7 +318,7 @@ namespace Custom.ObdaRix
 			}
 
 			// The channel shares this object's ScannerNative instance.
-			CuScanner channel = new CuScanner(dllName, version, scannerNative);
+			CuScanner channel = new CuScanner(scannerName, deviceHandle, scannerNative);
 
 			if (!channel.Open())
 			{

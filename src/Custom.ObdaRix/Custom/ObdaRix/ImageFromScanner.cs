@@ -26,18 +26,16 @@ namespace Custom.ObdaRix
         /// <param name="imageFromScanner">Native image description</param>
         internal ImageFromScanner(App.Dithering.ScannerHelpers.ScanImageHeader imageFromScanner)
         {
-            // The copy length comes from the header field Width, so the native buffer must hold at
+            // The copy length comes from the header field Size, so the native buffer must hold at
             // least that many bytes.
-            buffer = new byte[imageFromScanner.Width];
-            System.Runtime.InteropServices.Marshal.Copy(imageFromScanner.Handle, buffer, 
-                0, (int)imageFromScanner.Width);
-            // The header fields are stored shifted: size from Width, width from Height, height
-            // from Stride.
-            ImageBufferSize = imageFromScanner.Width;
-            ImageWidth = imageFromScanner.Height;
-            ImageHeigth = imageFromScanner.Stride;
-            ImageFormatType = CuScanParameters.ToImageFormat(imageFromScanner.PageFormat);
-            ScanSide = CuScanParameters.FromDeviceSide(imageFromScanner.DataType);
+            buffer = new byte[imageFromScanner.Size];
+            System.Runtime.InteropServices.Marshal.Copy(imageFromScanner.Buffer, buffer, 
+                0, (int)imageFromScanner.Size);
+            ImageBufferSize = imageFromScanner.Size;
+            ImageWidth = imageFromScanner.Width;
+            ImageHeigth = imageFromScanner.Height;
+            ImageFormatType = CuScanParameters.ToImageFormat(imageFromScanner.FileFormat);
+            ScanSide = CuScanParameters.FromDeviceSide(imageFromScanner.Side);
             ImageColorDepth = CuScanParameters.DecodeColorDepth(imageFromScanner.PixelFormat);
         }
 

@@ -119,28 +119,26 @@ namespace Custom.ObdaRix
 
         internal App.Dithering.ScannerHelpers.ScanJobHeader BuildLedState()
         {
-            // The LED state reuses the scan job header layout; each setting goes into a field
-            // whose name is unrelated to its meaning.
             App.Dithering.ScannerHelpers.ScanJobHeader ledState = default(App.Dithering.ScannerHelpers.ScanJobHeader);
 
-            // Channel mask goes in Length, for example channels 1 and 3 give 1 | 4 = 5.
-            ledState.Length = CombineChannelMask();
+            // Channel mask, for example channels 1 and 3 give 1 | 4 = 5.
+            ledState.Channels = CombineChannelMask();
             switch (OnOffLed)
             {
                 case OnOffFlash.On:
-                    ledState.Source = App.Dithering.ScannerHelpers.ScanSource.Transparency;
+                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.Transparency;
                     break;
 
                 case OnOffFlash.Off:
-                    ledState.Source = App.Dithering.ScannerHelpers.ScanSource.Feeder;
+                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.Feeder;
                     break;
 
                 case OnOffFlash.SlowBlinking:
-                    ledState.Source = App.Dithering.ScannerHelpers.ScanSource.Duplex;
+                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.Duplex;
                     break;
 
                 case OnOffFlash.FastBlinking:
-                    ledState.Source = App.Dithering.ScannerHelpers.ScanSource.Flatbed;
+                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.Flatbed;
                     break;
 
                 // OnOffFlash is a plain enum, so a cast from any other byte value reaches here and
@@ -152,13 +150,13 @@ namespace Custom.ObdaRix
             }
 
             // True becomes 1 and false becomes 0.
-            ledState.Offset = Convert.ToUInt32(ResetPreviousState);
+            ledState.ResetPrevious = Convert.ToUInt32(ResetPreviousState);
 
             // These byte casts never truncate because the color constructor clamps each component
             // to 255.
-            ledState.Brightness = (byte)LedBarRGBColorValue.RGB_RedComponent;
-            ledState.Contrast = (byte)LedBarRGBColorValue.RGB_GreenComponent;
-            ledState.Threshold = (byte)LedBarRGBColorValue.RGB_BlueComponent;
+            ledState.Red = (byte)LedBarRGBColorValue.RGB_RedComponent;
+            ledState.Green = (byte)LedBarRGBColorValue.RGB_GreenComponent;
+            ledState.Blue = (byte)LedBarRGBColorValue.RGB_BlueComponent;
 
             return ledState;
 

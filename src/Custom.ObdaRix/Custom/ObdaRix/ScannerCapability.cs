@@ -18,29 +18,28 @@ namespace Custom.ObdaRix {
         internal ScannerCapability(App.Dithering.ScannerHelpers.ScanSettingsBlock settings) {
             // Only A4, A6 and MM80 are accepted as the maximum paper size. Any other device value
             // is logged, followed by a 100 ms pause, and then rejected as an invalid parameter.
-            if (settings.Device == ScannerType.A4) {
+            if (settings.PaperMaxSize == ScannerType.A4) {
                 PaperMaxSize = ScannerType.A4;
-            } else if (settings.Device == ScannerType.A6) {
+            } else if (settings.PaperMaxSize == ScannerType.A6) {
                 PaperMaxSize = ScannerType.A6;
-            } else if (settings.Device == ScannerType.MM80) {
+            } else if (settings.PaperMaxSize == ScannerType.MM80) {
                 PaperMaxSize = ScannerType.MM80;
             } else {
-                App.Dithering.ScanBridge.WriteLog(App.Dithering.ScanBridge.GetCallerMethodName(), App.Dithering.ScanBridge.LevelError, Utilities.FormatText<string, object>(Utilities.ResourceDecoder.DecodeStringTable(1083018032, 3, 9, null), Utilities.ResourceDecoder.TextHelpers.ObjectToString<object>((object)settings.Device, 'Î', 'ø'), 659, 690));
+                App.Dithering.ScanBridge.WriteLog(App.Dithering.ScanBridge.GetCallerMethodName(), App.Dithering.ScanBridge.LevelError, Utilities.FormatText<string, object>(Utilities.ResourceDecoder.DecodeStringTable(1083018032, 3, 9, null), Utilities.ResourceDecoder.TextHelpers.ObjectToString<object>((object)settings.PaperMaxSize, 'Î', 'ø'), 659, 690));
                 Utilities.ResourceDecoder.SleepThread(100, 'ū', 'ă');
                 throw new BraraRiaException(BraraRiaException.ScannerError.ERR_NULL_OR_INVALID_PARAM);
             }
-            // Each capability flag is carried in an unrelated-looking field of the block. Any
-            // non-zero value means the capability is present.
-            DoubleSheetSensor = StringDecoder.DecoderHelpers.ConvertToBool(settings.Left, 711, 678);
-            PaperHeldBackCap = StringDecoder.DecoderHelpers.ConvertToBool(settings.Top, 761, 664);
-            CoverOpenSensor = StringDecoder.DecoderHelpers.ConvertToBool(settings.Width, 111, 14);
-            CisUp = StringDecoder.DecoderHelpers.ConvertToBool(settings.Height, 921, 1016);
-            CisDown = StringDecoder.DecoderHelpers.ConvertToBool(settings.Dpi, 874, 779);
-            DoubleMotor = System.Convert.ToBoolean(settings.Contrast);
-            MICRDataCMC7Reader = System.Convert.ToBoolean(settings.Gamma);
-            LedBarPresent = System.Convert.ToBoolean(settings.Sharpness);
-            RGBLedBar = System.Convert.ToBoolean(settings.Threshold);
-            HardwareDeskewingSupported = System.Convert.ToBoolean(settings.Quality);
+            // Any non-zero value means the capability is present.
+            DoubleSheetSensor = StringDecoder.DecoderHelpers.ConvertToBool(settings.DoubleSheetSensor, 711, 678);
+            PaperHeldBackCap = StringDecoder.DecoderHelpers.ConvertToBool(settings.PaperHeldBackSensor, 761, 664);
+            CoverOpenSensor = StringDecoder.DecoderHelpers.ConvertToBool(settings.CoverOpenSensor, 111, 14);
+            CisUp = StringDecoder.DecoderHelpers.ConvertToBool(settings.CisUp, 921, 1016);
+            CisDown = StringDecoder.DecoderHelpers.ConvertToBool(settings.CisDown, 874, 779);
+            DoubleMotor = System.Convert.ToBoolean(settings.DoubleMotor);
+            MICRDataCMC7Reader = System.Convert.ToBoolean(settings.MagneticInkReader);
+            LedBarPresent = System.Convert.ToBoolean(settings.LedBar);
+            RGBLedBar = System.Convert.ToBoolean(settings.RgbLedBar);
+            HardwareDeskewingSupported = System.Convert.ToBoolean(settings.HardwareDeskewing);
         }
         /// <summary>
         /// Assumes an A4 device with sheet and cover sensors and both CIS units. Only the six

@@ -16,8 +16,8 @@ namespace Custom.ObdaRix {
         /// its default of NORMAL, because the enum's zero value is NORMAL.
         /// </summary>
         internal CropParameters(App.Dithering.ScannerHelpers.ScanDeviceInfo info) {
-            bCropThreshold = info.Id;
-            switch (info.State) {
+            bCropThreshold = info.CropThreshold;
+            switch (info.Precision) {
             default:
                 return;
             case App.Dithering.ScannerHelpers.ScanState.Scanning:
@@ -40,19 +40,19 @@ namespace Custom.ObdaRix {
         /// </summary>
         internal App.Dithering.ScannerHelpers.ScanDeviceInfo ToNative() {
             App.Dithering.ScannerHelpers.ScanDeviceInfo native = default(App.Dithering.ScannerHelpers.ScanDeviceInfo);
-            native.Id = bCropThreshold;
+            native.CropThreshold = bCropThreshold;
             switch (cropPrecision) {
             case CropParameters.CropPrecision.NORMAL:
-                native.State = App.Dithering.ScannerHelpers.ScanState.Idle;
+                native.Precision = App.Dithering.ScannerHelpers.ScanState.Idle;
                 break;
             case CropParameters.CropPrecision.LOW:
-                native.State = App.Dithering.ScannerHelpers.ScanState.Scanning;
+                native.Precision = App.Dithering.ScannerHelpers.ScanState.Scanning;
                 break;
             case CropParameters.CropPrecision.HIGHT:
-                native.State = App.Dithering.ScannerHelpers.ScanState.Paused;
+                native.Precision = App.Dithering.ScannerHelpers.ScanState.Paused;
                 break;
             case CropParameters.CropPrecision.VERYHIGHT:
-                native.State = App.Dithering.ScannerHelpers.ScanState.Completed;
+                native.Precision = App.Dithering.ScannerHelpers.ScanState.Completed;
                 break;
             }
             return native;
@@ -66,7 +66,7 @@ namespace Custom.ObdaRix {
     }
     /// <summary>
     /// Settings for the ultrasonic double-feed sensor. Each byte is copied one-to-one into the
-    /// native status block's Ready, Busy and Error fields, in both directions.
+    /// native block's PeakFilter, AdcThreshold and SpaceThreshold fields, in both directions.
     /// </summary>
     public class ScannerUltrasonicParameters {
         public byte PeakFilter;
@@ -78,15 +78,15 @@ namespace Custom.ObdaRix {
             SpaceThreshold = 0;
         }
         internal ScannerUltrasonicParameters(App.Dithering.ScannerHelpers.ScanStatusBlock status) {
-            PeakFilter = status.Ready;
-            ADCThreshold = status.Busy;
-            SpaceThreshold = status.Error;
+            PeakFilter = status.PeakFilter;
+            ADCThreshold = status.AdcThreshold;
+            SpaceThreshold = status.SpaceThreshold;
         }
         internal App.Dithering.ScannerHelpers.ScanStatusBlock ToNative() {
             App.Dithering.ScannerHelpers.ScanStatusBlock native = default(App.Dithering.ScannerHelpers.ScanStatusBlock);
-            native.Ready = PeakFilter;
-            native.Busy = ADCThreshold;
-            native.Error = SpaceThreshold;
+            native.PeakFilter = PeakFilter;
+            native.AdcThreshold = ADCThreshold;
+            native.SpaceThreshold = SpaceThreshold;
             return native;
         }
     }
