@@ -45,11 +45,11 @@ namespace BraraRia.Tests
             Assert.Equal(0u, packed.Unused);
             Assert.Equal(600u, (uint)packed.Resolution);
             Assert.Equal(0x0108, (int)packed.PixelFormat);
-            Assert.Equal(ScannerHelpers.ScanDataType.Compressed, packed.Side);
-            Assert.Equal(ScannerHelpers.ScanPageFormat.Postcard, packed.FileFormat);
-            Assert.Equal(ScannerHelpers.ScanOrientation.Landscape, packed.Movement);
-            Assert.Equal(ScannerHelpers.ScanMode.AutoDetect, packed.DoubleSheetDetection);
-            Assert.Equal(ScannerHelpers.DuplexSide.Front, packed.PaperHeldBackDetection);
+            Assert.Equal(ScannerHelpers.ScanDataType.SideB, packed.Side);
+            Assert.Equal(ScannerHelpers.ScanPageFormat.Png, packed.FileFormat);
+            Assert.Equal(ScannerHelpers.ScanOrientation.MoveForward, packed.Movement);
+            Assert.Equal(ScannerHelpers.ScanMode.LevelD, packed.DoubleSheetDetection);
+            Assert.Equal(ScannerHelpers.DuplexSide.Off, packed.PaperHeldBackDetection);
             Assert.Equal(0x0618, (int)new CuScanParameters().BuildDeviceSettings().PixelFormat);
 
             parameters.ImageColorDepth = PixelFormat.Format32bppArgb;
@@ -67,9 +67,9 @@ namespace BraraRia.Tests
             foreach (CuScanParameters.ScanSideValue side in Enum.GetValues(typeof(CuScanParameters.ScanSideValue)))
                 Assert.Equal(side, CuScanParameters.FromDeviceSide(CuScanParameters.ToDeviceSide(side)));
 
-            Assert.Equal(ImageFormat.Jpeg, CuScanParameters.ToImageFormat(ScannerHelpers.ScanPageFormat.Photo4x6));
-            Assert.Equal(ImageFormat.Tiff, CuScanParameters.ToImageFormat(ScannerHelpers.ScanPageFormat.B6));
-            Assert.Equal(ImageFormat.Bmp, CuScanParameters.ToImageFormat(ScannerHelpers.ScanPageFormat.A4));
+            Assert.Equal(ImageFormat.Jpeg, CuScanParameters.ToImageFormat(ScannerHelpers.ScanPageFormat.JpgNative));
+            Assert.Equal(ImageFormat.Tiff, CuScanParameters.ToImageFormat(ScannerHelpers.ScanPageFormat.TiffCompCcitt3));
+            Assert.Equal(ImageFormat.Bmp, CuScanParameters.ToImageFormat(ScannerHelpers.ScanPageFormat.Raw));
             Assert.Equal(PixelFormat.Format1bppIndexed, CuScanParameters.DecodeColorDepth((ScannerHelpers.ScanPixelFormat)0x0301));
             Assert.Throws<BraraRiaException>(() => CuScanParameters.DecodeColorDepth((ScannerHelpers.ScanPixelFormat)0x0610));
         }
@@ -123,10 +123,10 @@ namespace BraraRia.Tests
 
             Dictionary<LedBarSetting.OnOffFlash, ScannerHelpers.ScanSource> modes = new Dictionary<LedBarSetting.OnOffFlash, ScannerHelpers.ScanSource>
             {
-                { LedBarSetting.OnOffFlash.On, ScannerHelpers.ScanSource.Transparency },
-                { LedBarSetting.OnOffFlash.Off, ScannerHelpers.ScanSource.Feeder },
-                { LedBarSetting.OnOffFlash.SlowBlinking, ScannerHelpers.ScanSource.Duplex },
-                { LedBarSetting.OnOffFlash.FastBlinking, ScannerHelpers.ScanSource.Flatbed },
+                { LedBarSetting.OnOffFlash.On, ScannerHelpers.ScanSource.On },
+                { LedBarSetting.OnOffFlash.Off, ScannerHelpers.ScanSource.Off },
+                { LedBarSetting.OnOffFlash.SlowBlinking, ScannerHelpers.ScanSource.SlowBlinking },
+                { LedBarSetting.OnOffFlash.FastBlinking, ScannerHelpers.ScanSource.FastBlinking },
             };
             foreach (KeyValuePair<LedBarSetting.OnOffFlash, ScannerHelpers.ScanSource> mode in modes)
             {

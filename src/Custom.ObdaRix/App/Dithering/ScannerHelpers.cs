@@ -89,33 +89,33 @@ namespace App.Dithering
 
         internal enum ScanState : uint
         {
-            Idle = 0,
-            Scanning = 1,
-            Paused = 2,
-            Completed = 3
+            Normal = 0,
+            Low = 1,
+            High = 2,
+            VeryHigh = 3
         }
 
         internal enum ScanSource : uint
         {
-            Flatbed = 0,
-            Feeder = 1,
-            Duplex = 2,
-            Transparency = 4
+            FastBlinking = 0,
+            Off = 1,
+            SlowBlinking = 2,
+            On = 4
         }
 
         internal enum DuplexSide : uint
         {
-            Front = 0,
-            Back = 1
+            Off = 0,
+            On = 1
         }
 
         internal enum ScanMode : uint
         {
-            Text = 0x00000000,
-            Gray = 0x00000001,
-            Photo = 0x00000002,
-            Lineart = 0x00000003,
-            AutoDetect = 0x00000004,
+            Off = 0x00000000,
+            LevelA = 0x00000001,
+            LevelB = 0x00000002,
+            LevelC = 0x00000003,
+            LevelD = 0x00000004,
         }
 
         internal enum ScanResultCode : uint
@@ -150,12 +150,12 @@ namespace App.Dithering
 
         internal enum ScanSpeed : uint
         {
-            Slow = 100,
-            Normal = 150,
-            Fast = 200,
-            Faster = 250,
-            Express = 300,
-            Turbo = 600,
+            Dpi100 = 100,
+            Dpi150 = 150,
+            Dpi200 = 200,
+            Dpi250 = 250,
+            Dpi300 = 300,
+            Dpi600 = 600,
         }
 
         /// <summary>
@@ -177,9 +177,9 @@ namespace App.Dithering
 
         internal enum ScanDataType : byte
         {
-            Raw = 1,
-            Compressed = 2,
-            Encoded = 3,
+            SideA = 1,
+            SideB = 2,
+            SideAAndB = 3,
         }
 
         internal enum ScanToggle : byte
@@ -191,23 +191,23 @@ namespace App.Dithering
 
         internal enum ScanPageFormat : byte
         {
-            AutoSize,
-            Letter,
-            Legal,
-            A4,
-            A5,
-            A6,
-            B5,
-            B6,
-            Postcard,
-            Photo4x6,
+            Tiff,
+            Bmp,
+            Jpg,
+            Raw,
+            TiffCompRle,
+            TiffCompLzw,
+            TiffCompCcitt4,
+            TiffCompCcitt3,
+            Png,
+            JpgNative,
         }
 
         internal enum ScanOrientation : byte
         {
-            Portrait,
-            Landscape,
-            Rotated,
+            HoldTicket,
+            MoveForward,
+            MoveBackward,
         }
 
         /// <summary>

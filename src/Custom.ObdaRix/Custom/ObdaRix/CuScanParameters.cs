@@ -203,7 +203,7 @@ namespace Custom.ObdaRix
 
 
         /// <summary>
-        /// The driver's orientation codes are reused to carry the eject direction. This must stay
+        /// Gives the driver code of the eject direction. This must stay
         /// the exact inverse of FromDeviceMovement. Unknown values fall back to holding the ticket.
         /// </summary>
         internal static ScannerHelpers.ScanOrientation ToDeviceMovement(CuScanner.ScannerEjectType value)
@@ -213,16 +213,16 @@ namespace Custom.ObdaRix
             switch (value)
             {
                 case CuScanner.ScannerEjectType.HOLD_TICKET:
-                    result = ScannerHelpers.ScanOrientation.Portrait;
+                    result = ScannerHelpers.ScanOrientation.HoldTicket;
                     break;
                 case CuScanner.ScannerEjectType.MOVE_FORWARD:
-                    result = ScannerHelpers.ScanOrientation.Landscape;
+                    result = ScannerHelpers.ScanOrientation.MoveForward;
                     break;
                 case CuScanner.ScannerEjectType.MOVE_BACKWARD:
-                    result = ScannerHelpers.ScanOrientation.Rotated;
+                    result = ScannerHelpers.ScanOrientation.MoveBackward;
                     break;
                 default:
-                    result = ScannerHelpers.ScanOrientation.Portrait;
+                    result = ScannerHelpers.ScanOrientation.HoldTicket;
                     break;
             }
 
@@ -230,7 +230,7 @@ namespace Custom.ObdaRix
         }
 
         /// <summary>
-        /// Unknown orientations map to HOLD_TICKET, so a round trip of an unknown value does not
+        /// Unknown codes map to HOLD_TICKET, so a round trip of an unknown value does not
         /// keep it.
         /// </summary>
         internal static CuScanner.ScannerEjectType FromDeviceMovement(ScannerHelpers.ScanOrientation value)
@@ -239,13 +239,13 @@ namespace Custom.ObdaRix
 
             switch (value)
             {
-                case ScannerHelpers.ScanOrientation.Portrait:
+                case ScannerHelpers.ScanOrientation.HoldTicket:
                     result = CuScanner.ScannerEjectType.HOLD_TICKET;
                     break;
-                case ScannerHelpers.ScanOrientation.Landscape:
+                case ScannerHelpers.ScanOrientation.MoveForward:
                     result = CuScanner.ScannerEjectType.MOVE_FORWARD;
                     break;
-                case ScannerHelpers.ScanOrientation.Rotated:
+                case ScannerHelpers.ScanOrientation.MoveBackward:
                     result = CuScanner.ScannerEjectType.MOVE_BACKWARD;
                     break;
                 default:
@@ -267,43 +267,43 @@ namespace Custom.ObdaRix
             switch (value)
             {
 
-                case ScannerHelpers.ScanPageFormat.Letter:
+                case ScannerHelpers.ScanPageFormat.Bmp:
                     result = ImageFileFormat.BMP;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.Legal:
+                case ScannerHelpers.ScanPageFormat.Jpg:
                     result = ImageFileFormat.JPG;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.AutoSize:
+                case ScannerHelpers.ScanPageFormat.Tiff:
                     result = ImageFileFormat.TIFF;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.A4:
+                case ScannerHelpers.ScanPageFormat.Raw:
                     result = ImageFileFormat.RAW;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.Photo4x6:
+                case ScannerHelpers.ScanPageFormat.JpgNative:
                     result = ImageFileFormat.JPG_NATIVE;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.A5:
+                case ScannerHelpers.ScanPageFormat.TiffCompRle:
                     result = ImageFileFormat.TIFF_COMP_RLE;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.A6:
+                case ScannerHelpers.ScanPageFormat.TiffCompLzw:
                     result = ImageFileFormat.TIFF_COMP_LZW;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.B5:
+                case ScannerHelpers.ScanPageFormat.TiffCompCcitt4:
                     result = ImageFileFormat.TIFF_COMP_CCITT4;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.B6:
+                case ScannerHelpers.ScanPageFormat.TiffCompCcitt3:
                     result = ImageFileFormat.TIFF_COMP_CCITT3;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.Postcard:
+                case ScannerHelpers.ScanPageFormat.Png:
                     result = ImageFileFormat.PNG;
                     break;
 
@@ -319,7 +319,7 @@ namespace Custom.ObdaRix
 
         /// <summary>
         /// Must stay the exact inverse of FromDeviceFormat. Adding a file type needs a case in both
-        /// methods, otherwise it is silently sent as Letter, which means BMP.
+        /// methods, otherwise it is silently sent as Bmp.
         /// </summary>
         internal static ScannerHelpers.ScanPageFormat ToDeviceFormat(ImageFileFormat value)
         {
@@ -328,47 +328,47 @@ namespace Custom.ObdaRix
             switch (value)
             {
                 case ImageFileFormat.BMP:
-                    result = ScannerHelpers.ScanPageFormat.Letter;
+                    result = ScannerHelpers.ScanPageFormat.Bmp;
                     break;
 
                 case ImageFileFormat.JPG:
-                    result = ScannerHelpers.ScanPageFormat.Legal;
+                    result = ScannerHelpers.ScanPageFormat.Jpg;
                     break;
 
                 case ImageFileFormat.TIFF:
-                    result = ScannerHelpers.ScanPageFormat.AutoSize;
+                    result = ScannerHelpers.ScanPageFormat.Tiff;
                     break;
 
                 case ImageFileFormat.RAW:
-                    result = ScannerHelpers.ScanPageFormat.A4;
+                    result = ScannerHelpers.ScanPageFormat.Raw;
                     break;
 
                 case ImageFileFormat.JPG_NATIVE:
-                    result = ScannerHelpers.ScanPageFormat.Photo4x6;
+                    result = ScannerHelpers.ScanPageFormat.JpgNative;
                     break;
 
                 case ImageFileFormat.TIFF_COMP_RLE:
-                    result = ScannerHelpers.ScanPageFormat.A5;
+                    result = ScannerHelpers.ScanPageFormat.TiffCompRle;
                     break;
 
                 case ImageFileFormat.TIFF_COMP_LZW:
-                    result = ScannerHelpers.ScanPageFormat.A6;
+                    result = ScannerHelpers.ScanPageFormat.TiffCompLzw;
                     break;
 
                 case ImageFileFormat.TIFF_COMP_CCITT4:
-                    result = ScannerHelpers.ScanPageFormat.B5;
+                    result = ScannerHelpers.ScanPageFormat.TiffCompCcitt4;
                     break;
 
                 case ImageFileFormat.TIFF_COMP_CCITT3:
-                    result = ScannerHelpers.ScanPageFormat.B6;
+                    result = ScannerHelpers.ScanPageFormat.TiffCompCcitt3;
                     break;
 
                 case ImageFileFormat.PNG:
-                    result = ScannerHelpers.ScanPageFormat.Postcard;
+                    result = ScannerHelpers.ScanPageFormat.Png;
                     break;
 
                 default:
-                    result = ScannerHelpers.ScanPageFormat.Letter;
+                    result = ScannerHelpers.ScanPageFormat.Bmp;
                     ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelError, "Unsupported value: " + value);
                     break;
             }
@@ -379,7 +379,7 @@ namespace Custom.ObdaRix
         /// <summary>
         /// Several device codes collapse onto one System.Drawing format. For example, both JPEG
         /// variants give Jpeg and every compressed TIFF gives Tiff, so this cannot be reversed.
-        /// RAW, sent as A4, has no case and falls to Bmp with a logged notice.
+        /// RAW has no case and falls to Bmp with a logged notice.
         /// </summary>
         internal static System.Drawing.Imaging.ImageFormat ToImageFormat(ScannerHelpers.ScanPageFormat value)
         {
@@ -387,30 +387,30 @@ namespace Custom.ObdaRix
 
             switch (value)
             {
-                case ScannerHelpers.ScanPageFormat.Letter:
+                case ScannerHelpers.ScanPageFormat.Bmp:
                     result = System.Drawing.Imaging.ImageFormat.Bmp;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.Legal:
+                case ScannerHelpers.ScanPageFormat.Jpg:
                     result = System.Drawing.Imaging.ImageFormat.Jpeg;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.AutoSize:
+                case ScannerHelpers.ScanPageFormat.Tiff:
                     result = System.Drawing.Imaging.ImageFormat.Tiff;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.Postcard:
+                case ScannerHelpers.ScanPageFormat.Png:
                     result = System.Drawing.Imaging.ImageFormat.Png;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.Photo4x6:
+                case ScannerHelpers.ScanPageFormat.JpgNative:
                     result = System.Drawing.Imaging.ImageFormat.Jpeg;
                     break;
 
-                case ScannerHelpers.ScanPageFormat.A5:
-                case ScannerHelpers.ScanPageFormat.A6:
-                case ScannerHelpers.ScanPageFormat.B5:
-                case ScannerHelpers.ScanPageFormat.B6:
+                case ScannerHelpers.ScanPageFormat.TiffCompRle:
+                case ScannerHelpers.ScanPageFormat.TiffCompLzw:
+                case ScannerHelpers.ScanPageFormat.TiffCompCcitt4:
+                case ScannerHelpers.ScanPageFormat.TiffCompCcitt3:
                     result = System.Drawing.Imaging.ImageFormat.Tiff;
                     break;
 
@@ -433,15 +433,15 @@ namespace Custom.ObdaRix
 
             switch (value)
             {
-                case ScannerHelpers.ScanDataType.Raw:
+                case ScannerHelpers.ScanDataType.SideA:
                     result = ScanSideValue.SIDE_A;
                     break;
 
-                case ScannerHelpers.ScanDataType.Compressed:
+                case ScannerHelpers.ScanDataType.SideB:
                     result = ScanSideValue.SIDE_B;
                     break;
 
-                case ScannerHelpers.ScanDataType.Encoded:
+                case ScannerHelpers.ScanDataType.SideAAndB:
                     result = ScanSideValue.SIDE_A_AND_B;
                     break;
 
@@ -460,19 +460,19 @@ namespace Custom.ObdaRix
             switch (value)
             {
                 case ScanSideValue.SIDE_A:
-                    result = ScannerHelpers.ScanDataType.Raw;
+                    result = ScannerHelpers.ScanDataType.SideA;
                     break;
 
                 case ScanSideValue.SIDE_B:
-                    result = ScannerHelpers.ScanDataType.Compressed;
+                    result = ScannerHelpers.ScanDataType.SideB;
                     break;
 
                 case ScanSideValue.SIDE_A_AND_B:
-                    result = ScannerHelpers.ScanDataType.Encoded;
+                    result = ScannerHelpers.ScanDataType.SideAAndB;
                     break;
 
                 default:
-                    result = ScannerHelpers.ScanDataType.Encoded;
+                    result = ScannerHelpers.ScanDataType.SideAAndB;
                     break;
             }
 

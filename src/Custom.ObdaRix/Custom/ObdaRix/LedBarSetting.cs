@@ -126,19 +126,19 @@ namespace Custom.ObdaRix
             switch (OnOffLed)
             {
                 case OnOffFlash.On:
-                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.Transparency;
+                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.On;
                     break;
 
                 case OnOffFlash.Off:
-                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.Feeder;
+                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.Off;
                     break;
 
                 case OnOffFlash.SlowBlinking:
-                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.Duplex;
+                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.SlowBlinking;
                     break;
 
                 case OnOffFlash.FastBlinking:
-                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.Flatbed;
+                    ledState.Mode = App.Dithering.ScannerHelpers.ScanSource.FastBlinking;
                     break;
 
                 // OnOffFlash is a plain enum, so a cast from any other byte value reaches here and

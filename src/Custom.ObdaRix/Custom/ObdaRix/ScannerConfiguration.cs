@@ -20,16 +20,16 @@ namespace Custom.ObdaRix {
             switch (info.Precision) {
             default:
                 return;
-            case App.Dithering.ScannerHelpers.ScanState.Scanning:
+            case App.Dithering.ScannerHelpers.ScanState.Low:
                 cropPrecision = CropParameters.CropPrecision.LOW;
                 return;
-            case App.Dithering.ScannerHelpers.ScanState.Idle:
+            case App.Dithering.ScannerHelpers.ScanState.Normal:
                 cropPrecision = CropParameters.CropPrecision.NORMAL;
                 return;
-            case App.Dithering.ScannerHelpers.ScanState.Paused:
+            case App.Dithering.ScannerHelpers.ScanState.High:
                 cropPrecision = CropParameters.CropPrecision.HIGHT;
                 return;
-            case App.Dithering.ScannerHelpers.ScanState.Completed:
+            case App.Dithering.ScannerHelpers.ScanState.VeryHigh:
                 cropPrecision = CropParameters.CropPrecision.VERYHIGHT;
                 return;
             }
@@ -43,16 +43,16 @@ namespace Custom.ObdaRix {
             native.CropThreshold = bCropThreshold;
             switch (cropPrecision) {
             case CropParameters.CropPrecision.NORMAL:
-                native.Precision = App.Dithering.ScannerHelpers.ScanState.Idle;
+                native.Precision = App.Dithering.ScannerHelpers.ScanState.Normal;
                 break;
             case CropParameters.CropPrecision.LOW:
-                native.Precision = App.Dithering.ScannerHelpers.ScanState.Scanning;
+                native.Precision = App.Dithering.ScannerHelpers.ScanState.Low;
                 break;
             case CropParameters.CropPrecision.HIGHT:
-                native.Precision = App.Dithering.ScannerHelpers.ScanState.Paused;
+                native.Precision = App.Dithering.ScannerHelpers.ScanState.High;
                 break;
             case CropParameters.CropPrecision.VERYHIGHT:
-                native.Precision = App.Dithering.ScannerHelpers.ScanState.Completed;
+                native.Precision = App.Dithering.ScannerHelpers.ScanState.VeryHigh;
                 break;
             }
             return native;
