@@ -269,12 +269,12 @@ EXPORT uint32_t Initialize(void)
     return SUCCESS;
 }
 
-EXPORT uint32_t GetDefaultText(uint8_t *buffer, uint32_t *length)
+EXPORT uint32_t GetLibraryVersion(uint8_t *buffer, uint32_t *length)
 {
     return copyText(buffer, length, LIBRARY_VERSION);
 }
 
-EXPORT uint32_t ReadImageWithLog(uint8_t verbosity, const char *logFilePath, ScannerEntry *entries, uint32_t *count)
+EXPORT uint32_t EnumerateScanners(uint8_t verbosity, const char *logFilePath, ScannerEntry *entries, uint32_t *count)
 {
     uint32_t i, j;
 
@@ -299,7 +299,7 @@ EXPORT uint32_t ReadImageWithLog(uint8_t verbosity, const char *logFilePath, Sca
     return SUCCESS;
 }
 
-EXPORT uint32_t GetStatus(uint32_t handle)
+EXPORT uint32_t Open(uint32_t handle)
 {
     SCANNER_OR_FAIL(s, handle);
     (void)s;
@@ -307,14 +307,14 @@ EXPORT uint32_t GetStatus(uint32_t handle)
 }
 
 /* Called when the scanner is closed: the ultrasonic parameters go back to their defaults. */
-EXPORT uint32_t SetOption(uint32_t handle)
+EXPORT uint32_t RestoreUltrasonicParameters(uint32_t handle)
 {
     SCANNER_OR_FAIL(s, handle);
     s->ultrasonic = ultrasonicDefaults;
     return SUCCESS;
 }
 
-EXPORT uint32_t GetDeviceInfo(uint32_t handle, StatusRecord *status)
+EXPORT uint32_t GetStatus(uint32_t handle, StatusRecord *status)
 {
     SCANNER_OR_FAIL(s, handle);
     uint8_t input = s->waiting > 0 && nowMilliseconds() >= s->nextSheetShowsAt, inside = s->loaded != 0, output = s->atExit != 0;
@@ -334,7 +334,7 @@ EXPORT uint32_t GetDeviceInfo(uint32_t handle, StatusRecord *status)
     return SUCCESS;
 }
 
-EXPORT uint32_t GetUnicodeText(uint32_t handle, uint8_t *buffer, uint32_t *length)
+EXPORT uint32_t GetFirmwareRelease(uint32_t handle, uint8_t *buffer, uint32_t *length)
 {
     SCANNER_OR_FAIL(s, handle);
     uint16_t text[64];
@@ -345,32 +345,32 @@ EXPORT uint32_t GetUnicodeText(uint32_t handle, uint8_t *buffer, uint32_t *lengt
     return copyOut(buffer, length, text, size * 2);
 }
 
-EXPORT uint32_t GetAnsiText(uint32_t handle, uint8_t *buffer, uint32_t *length)
+EXPORT uint32_t GetHardwareRelease(uint32_t handle, uint8_t *buffer, uint32_t *length)
 {
     SCANNER_OR_FAIL(s, handle);
     return copyText(buffer, length, s->hardware);
 }
 
-EXPORT uint32_t GetRawText(uint32_t handle, uint8_t *buffer, uint32_t *length)
+EXPORT uint32_t GetModelRelease(uint32_t handle, uint8_t *buffer, uint32_t *length)
 {
     SCANNER_OR_FAIL(s, handle);
     return copyText(buffer, length, s->model);
 }
 
-EXPORT uint32_t ReadBuffer(uint32_t handle, uint8_t *buffer, uint32_t *length)
+EXPORT uint32_t GetSerialNumber(uint32_t handle, uint8_t *buffer, uint32_t *length)
 {
     SCANNER_OR_FAIL(s, handle);
     return copyText(buffer, length, s->serial);
 }
 
-EXPORT uint32_t ReadCounter(uint32_t handle, uint32_t *value)
+EXPORT uint32_t GetVoidPrintedPaperLength(uint32_t handle, uint32_t *value)
 {
     SCANNER_OR_FAIL(s, handle);
     *value = s->voidPrintedLength;
     return SUCCESS;
 }
 
-EXPORT uint32_t WriteCounter(uint32_t handle, uint32_t *value)
+EXPORT uint32_t GetScanCounter(uint32_t handle, uint32_t *value)
 {
     SCANNER_OR_FAIL(s, handle);
     *value = s->scanCounter;
@@ -391,17 +391,17 @@ static uint32_t readMagneticData(uint32_t handle, uint8_t *buffer, uint32_t *len
     return copyText(buffer, length, codeLine);
 }
 
-EXPORT uint32_t ReadBlock(uint32_t handle, uint8_t *buffer, uint32_t *length)
+EXPORT uint32_t GetMagneticData(uint32_t handle, uint8_t *buffer, uint32_t *length)
 {
     return readMagneticData(handle, buffer, length);
 }
 
-EXPORT uint32_t ReadSmallBlock(uint32_t handle, uint8_t *buffer, uint32_t *length)
+EXPORT uint32_t GetMagneticDataTest(uint32_t handle, uint8_t *buffer, uint32_t *length)
 {
     return readMagneticData(handle, buffer, length);
 }
 
-EXPORT uint32_t SetEnumOption(uint32_t handle, uint8_t action)
+EXPORT uint32_t MovePaper(uint32_t handle, uint8_t action)
 {
     SCANNER_OR_FAIL(s, handle);
 
@@ -442,7 +442,7 @@ static uint32_t checkSettings(const ScanSettings *settings)
     return SUCCESS;
 }
 
-EXPORT uint32_t ReadParameters(uint32_t handle, const ScanSettings *settings)
+EXPORT uint32_t CheckScanParameters(uint32_t handle, const ScanSettings *settings)
 {
     SCANNER_OR_FAIL(s, handle);
     (void)s;
@@ -550,7 +550,7 @@ static void makeImage(Scanner *s, const ScanSettings *settings, int side, Image 
 }
 
 /* Scans the loaded sheet, or takes the next one from the feeder, then moves it as asked. */
-EXPORT uint32_t QueryStatus(uint32_t handle, const ScanSettings *settings, uint32_t *sizeA, uint32_t *sizeB)
+EXPORT uint32_t Scan(uint32_t handle, const ScanSettings *settings, uint32_t *sizeA, uint32_t *sizeB)
 {
     SCANNER_OR_FAIL(s, handle);
     uint32_t result = checkSettings(settings);
@@ -607,7 +607,7 @@ EXPORT uint32_t TransferImages(uint32_t handle, ImageHeader *sideA, uint32_t siz
     return result;
 }
 
-EXPORT uint32_t Abort(uint32_t handle)
+EXPORT uint32_t ResetScanner(uint32_t handle)
 {
     SCANNER_OR_FAIL(s, handle);
     freeImages(s);
@@ -615,14 +615,14 @@ EXPORT uint32_t Abort(uint32_t handle)
 }
 
 /* Calibration. */
-EXPORT uint32_t GetFeedCount(uint32_t handle)
+EXPORT uint32_t CalibrateScanner(uint32_t handle)
 {
     SCANNER_OR_FAIL(s, handle);
     (void)s;
     return SUCCESS;
 }
 
-EXPORT uint32_t ReadHardwareInfo(uint32_t handle, Capability *capability)
+EXPORT uint32_t GetScannerCapability(uint32_t handle, Capability *capability)
 {
     SCANNER_OR_FAIL(s, handle);
     int a6 = s->type == TYPE_A6;
@@ -642,14 +642,14 @@ EXPORT uint32_t ReadHardwareInfo(uint32_t handle, Capability *capability)
     return SUCCESS;
 }
 
-EXPORT uint32_t ReadFeedSettings(uint32_t handle, UltrasonicSettings *settings)
+EXPORT uint32_t GetUltrasonicParameters(uint32_t handle, UltrasonicSettings *settings)
 {
     SCANNER_OR_FAIL(s, handle);
     *settings = s->ultrasonic;
     return SUCCESS;
 }
 
-EXPORT uint32_t SetFeedSettings(uint32_t handle, const UltrasonicSettings *settings)
+EXPORT uint32_t SetUltrasonicParameters(uint32_t handle, const UltrasonicSettings *settings)
 {
     SCANNER_OR_FAIL(s, handle);
     s->ultrasonic.peakFilter = settings->peakFilter;
@@ -658,14 +658,14 @@ EXPORT uint32_t SetFeedSettings(uint32_t handle, const UltrasonicSettings *setti
     return SUCCESS;
 }
 
-EXPORT uint32_t ReadEjectSettings(uint32_t handle, CropSettings *settings)
+EXPORT uint32_t GetCropParameters(uint32_t handle, CropSettings *settings)
 {
     SCANNER_OR_FAIL(s, handle);
     *settings = s->crop;
     return SUCCESS;
 }
 
-EXPORT uint32_t SetEjectSettings(uint32_t handle, const CropSettings *settings)
+EXPORT uint32_t SetCropParameters(uint32_t handle, const CropSettings *settings)
 {
     SCANNER_OR_FAIL(s, handle);
     if (settings->precision > 3)
@@ -690,7 +690,7 @@ EXPORT uint32_t SetLedBar(uint32_t handle, const LedSettings *state)
 }
 
 /* A firmware file's first line is the stand-in's tag followed by the version it installs. */
-EXPORT uint32_t LoadFirmware(uint32_t handle, const char *fileName, uint32_t checkValidity)
+EXPORT uint32_t UpdateFirmware(uint32_t handle, const char *fileName, uint32_t checkValidity)
 {
     SCANNER_OR_FAIL(s, handle);
     char line[128] = "";
@@ -742,7 +742,7 @@ static uint32_t countRasterRows(const uint8_t *data, uint32_t length)
     return rows;
 }
 
-EXPORT uint32_t StartPrint(uint32_t handle, const uint8_t *data, uint32_t length, uint32_t offsetSteps,
+EXPORT uint32_t VoidTicket(uint32_t handle, const uint8_t *data, uint32_t length, uint32_t offsetSteps,
                            uint32_t movement, uint32_t density, uint32_t reserved)
 {
     SCANNER_OR_FAIL(s, handle);
@@ -760,14 +760,14 @@ EXPORT uint32_t StartPrint(uint32_t handle, const uint8_t *data, uint32_t length
 }
 
 /* The black/white threshold used for 1-bit images. */
-EXPORT uint32_t SetPaperSource(uint32_t handle, uint8_t threshold)
+EXPORT uint32_t SetBWThreshold(uint32_t handle, uint8_t threshold)
 {
     SCANNER_OR_FAIL(s, handle);
     s->bwThreshold = threshold;
     return SUCCESS;
 }
 
-EXPORT uint32_t GetPaperSource(uint32_t handle, uint8_t *threshold)
+EXPORT uint32_t GetBWThreshold(uint32_t handle, uint8_t *threshold)
 {
     SCANNER_OR_FAIL(s, handle);
     *threshold = s->bwThreshold;
@@ -775,7 +775,7 @@ EXPORT uint32_t GetPaperSource(uint32_t handle, uint8_t *threshold)
 }
 
 /* Reject margins. */
-EXPORT uint32_t SetSide(uint32_t handle, uint8_t left, uint8_t right)
+EXPORT uint32_t SetRejectMargins(uint32_t handle, uint8_t left, uint8_t right)
 {
     SCANNER_OR_FAIL(s, handle);
     s->marginLeft = left;

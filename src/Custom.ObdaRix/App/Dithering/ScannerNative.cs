@@ -85,27 +85,27 @@ namespace App.Dithering
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         internal delegate uint EnumerateNative(byte verbosity, [MarshalAs(UnmanagedType.LPStr)] string logFilePath, IntPtr buffer, ref uint count);
 
-        private QueryNative getStatus, setOption, abort, getFeedCount;
+        private QueryNative open, restoreUltrasonicParameters, resetScanner, calibrateScanner;
         private FreeBufferNative initialize;
-        private ReadBlockNative getUnicodeText, getAnsiText, getRawText, readBlock, readSmallBlock, readBuffer;
-        private VersionNative getDefaultText;
-        private CounterNative readCounter, writeCounter;
-        private ByteOptionNative setEnumOption, setPaperSource;
-        private ByteReadNative getPaperSource;
-        private MarginsNative setSide;
-        private StatusNative getDeviceInfo;
-        private CapabilityNative readHardwareInfo;
-        private UltrasonicNative readFeedSettings, setFeedSettings;
-        private CropNative readEjectSettings, setEjectSettings;
+        private ReadBlockNative getFirmwareRelease, getHardwareRelease, getModelRelease, getMagneticData, getMagneticDataTest, getSerialNumber;
+        private VersionNative getLibraryVersion;
+        private CounterNative getVoidPrintedPaperLength, getScanCounter;
+        private ByteOptionNative movePaper, setBWThreshold;
+        private ByteReadNative getBWThreshold;
+        private MarginsNative setRejectMargins;
+        private StatusNative getStatus;
+        private CapabilityNative getScannerCapability;
+        private UltrasonicNative getUltrasonicParameters, setUltrasonicParameters;
+        private CropNative getCropParameters, setCropParameters;
         private LedNative setLedBar;
-        private ScanNative queryStatus;
-        private CheckNative readParameters;
+        private ScanNative scan;
+        private CheckNative checkScanParameters;
         private ReadImageNative transferImages;
-        private FirmwareNative loadFirmware;
-        private SendDataNative startPrint;
+        private FirmwareNative updateFirmware;
+        private SendDataNative voidTicket;
         private SetGammaCurveNative setGammaCurves;
         private GammaNative applyGamma;
-        private EnumerateNative readImageWithLog;
+        private EnumerateNative enumerateScanners;
 
         /// <summary>
         /// Binds every export. A missing library or export throws the BraraRiaException of
@@ -113,39 +113,39 @@ namespace App.Dithering
         /// </summary>
         internal ScannerNative()
         {
-            getStatus = Bind<QueryNative>("GetStatus");
-            setOption = Bind<QueryNative>("SetOption");
-            abort = Bind<QueryNative>("Abort");
-            getFeedCount = Bind<QueryNative>("GetFeedCount");
+            open = Bind<QueryNative>("Open");
+            restoreUltrasonicParameters = Bind<QueryNative>("RestoreUltrasonicParameters");
+            resetScanner = Bind<QueryNative>("ResetScanner");
+            calibrateScanner = Bind<QueryNative>("CalibrateScanner");
             initialize = Bind<FreeBufferNative>("Initialize");
-            getUnicodeText = Bind<ReadBlockNative>("GetUnicodeText");
-            getAnsiText = Bind<ReadBlockNative>("GetAnsiText");
-            getRawText = Bind<ReadBlockNative>("GetRawText");
-            readBlock = Bind<ReadBlockNative>("ReadBlock");
-            readSmallBlock = Bind<ReadBlockNative>("ReadSmallBlock");
-            readBuffer = Bind<ReadBlockNative>("ReadBuffer");
-            getDefaultText = Bind<VersionNative>("GetDefaultText");
-            readCounter = Bind<CounterNative>("ReadCounter");
-            writeCounter = Bind<CounterNative>("WriteCounter");
-            setEnumOption = Bind<ByteOptionNative>("SetEnumOption");
-            setPaperSource = Bind<ByteOptionNative>("SetPaperSource");
-            getPaperSource = Bind<ByteReadNative>("GetPaperSource");
-            setSide = Bind<MarginsNative>("SetSide");
-            getDeviceInfo = Bind<StatusNative>("GetDeviceInfo");
-            readHardwareInfo = Bind<CapabilityNative>("ReadHardwareInfo");
-            readFeedSettings = Bind<UltrasonicNative>("ReadFeedSettings");
-            setFeedSettings = Bind<UltrasonicNative>("SetFeedSettings");
-            readEjectSettings = Bind<CropNative>("ReadEjectSettings");
-            setEjectSettings = Bind<CropNative>("SetEjectSettings");
+            getFirmwareRelease = Bind<ReadBlockNative>("GetFirmwareRelease");
+            getHardwareRelease = Bind<ReadBlockNative>("GetHardwareRelease");
+            getModelRelease = Bind<ReadBlockNative>("GetModelRelease");
+            getMagneticData = Bind<ReadBlockNative>("GetMagneticData");
+            getMagneticDataTest = Bind<ReadBlockNative>("GetMagneticDataTest");
+            getSerialNumber = Bind<ReadBlockNative>("GetSerialNumber");
+            getLibraryVersion = Bind<VersionNative>("GetLibraryVersion");
+            getVoidPrintedPaperLength = Bind<CounterNative>("GetVoidPrintedPaperLength");
+            getScanCounter = Bind<CounterNative>("GetScanCounter");
+            movePaper = Bind<ByteOptionNative>("MovePaper");
+            setBWThreshold = Bind<ByteOptionNative>("SetBWThreshold");
+            getBWThreshold = Bind<ByteReadNative>("GetBWThreshold");
+            setRejectMargins = Bind<MarginsNative>("SetRejectMargins");
+            getStatus = Bind<StatusNative>("GetStatus");
+            getScannerCapability = Bind<CapabilityNative>("GetScannerCapability");
+            getUltrasonicParameters = Bind<UltrasonicNative>("GetUltrasonicParameters");
+            setUltrasonicParameters = Bind<UltrasonicNative>("SetUltrasonicParameters");
+            getCropParameters = Bind<CropNative>("GetCropParameters");
+            setCropParameters = Bind<CropNative>("SetCropParameters");
             setLedBar = Bind<LedNative>("SetLedBar");
-            queryStatus = Bind<ScanNative>("QueryStatus");
-            readParameters = Bind<CheckNative>("ReadParameters");
+            scan = Bind<ScanNative>("Scan");
+            checkScanParameters = Bind<CheckNative>("CheckScanParameters");
             transferImages = Bind<ReadImageNative>("TransferImages");
-            loadFirmware = Bind<FirmwareNative>("LoadFirmware");
-            startPrint = Bind<SendDataNative>("StartPrint");
+            updateFirmware = Bind<FirmwareNative>("UpdateFirmware");
+            voidTicket = Bind<SendDataNative>("VoidTicket");
             setGammaCurves = Bind<SetGammaCurveNative>("SetGammaCurves");
             applyGamma = Bind<GammaNative>("ApplyGamma");
-            readImageWithLog = Bind<EnumerateNative>("ReadImageWithLog");
+            enumerateScanners = Bind<EnumerateNative>("EnumerateScanners");
         }
 
         private static TDelegate Bind<TDelegate>(string functionName) where TDelegate : class
@@ -183,91 +183,91 @@ namespace App.Dithering
         /// <summary>
         /// Probes the device behind the handle.
         /// </summary>
-        internal uint GetStatus(uint handle)
+        internal uint Open(uint handle)
         {
-            return getStatus(handle);
+            return open(handle);
         }
 
         /// <summary>
         /// Restores the device's ultrasonic defaults before the handle is released.
         /// </summary>
-        internal uint SetOption(uint handle)
+        internal uint RestoreUltrasonicParameters(uint handle)
         {
-            return setOption(handle);
+            return restoreUltrasonicParameters(handle);
         }
 
-        internal uint GetDeviceInfo(uint handle, ref ScannerNative.NativeScannerInfo info)
+        internal uint GetStatus(uint handle, ref ScannerNative.NativeScannerInfo info)
         {
-            return getDeviceInfo(handle, ref info);
+            return getStatus(handle, ref info);
         }
 
         /// <summary>
         /// Firmware release, as UTF-16 text.
         /// </summary>
-        internal uint GetUnicodeText(uint handle, out string text)
+        internal uint GetFirmwareRelease(uint handle, out string text)
         {
-            return ReadText(getUnicodeText, handle, Encoding.Unicode, out text);
+            return ReadText(getFirmwareRelease, handle, Encoding.Unicode, out text);
         }
 
         /// <summary>
         /// Hardware release, as ANSI text.
         /// </summary>
-        internal uint GetAnsiText(uint handle, out string text)
+        internal uint GetHardwareRelease(uint handle, out string text)
         {
-            return ReadText(getAnsiText, handle, Encoding.Default, out text);
+            return ReadText(getHardwareRelease, handle, Encoding.Default, out text);
         }
 
         /// <summary>
         /// Model release, as raw ASCII bytes.
         /// </summary>
-        internal uint GetRawText(uint handle, out string text)
+        internal uint GetModelRelease(uint handle, out string text)
         {
-            return ReadText(getRawText, handle, Encoding.ASCII, out text);
+            return ReadText(getModelRelease, handle, Encoding.ASCII, out text);
         }
 
         /// <summary>
         /// Void printed paper length.
         /// </summary>
-        internal uint ReadCounter(uint handle, ref uint value)
+        internal uint GetVoidPrintedPaperLength(uint handle, ref uint value)
         {
-            return readCounter(handle, ref value);
+            return getVoidPrintedPaperLength(handle, ref value);
         }
 
         /// <summary>
         /// Scan counter.
         /// </summary>
-        internal uint WriteCounter(uint handle, ref uint value)
+        internal uint GetScanCounter(uint handle, ref uint value)
         {
-            return writeCounter(handle, ref value);
+            return getScanCounter(handle, ref value);
         }
 
         /// <summary>
         /// Magnetic code-line data.
         /// </summary>
-        internal uint ReadBlock(uint handle, out byte[] data)
+        internal uint GetMagneticData(uint handle, out byte[] data)
         {
-            return ReadData(readBlock, handle, BlockCapacity, out data);
+            return ReadData(getMagneticData, handle, BlockCapacity, out data);
         }
 
-        internal uint ReadSmallBlock(uint handle, out byte[] data)
+        internal uint GetMagneticDataTest(uint handle, out byte[] data)
         {
-            return ReadData(readSmallBlock, handle, SmallBlockCapacity, out data);
+            return ReadData(getMagneticDataTest, handle, SmallBlockCapacity, out data);
         }
 
         /// <summary>
         /// Moves the paper: load, eject or retract.
         /// </summary>
-        internal uint SetEnumOption(uint handle, CuScanner.PaperAction action)
+        internal uint MovePaper(uint handle, CuScanner.PaperAction action)
         {
-            return setEnumOption(handle, (byte)action);
+            return movePaper(handle, (byte)action);
         }
 
         /// <summary>
         /// Scans with the given settings and reports the byte size of each side's image.
         /// </summary>
-        internal uint QueryStatus(uint handle, ScannerHelpers.ScanParameters settings, ref uint sizeA, ref uint sizeB)
+        internal uint Scan(uint handle, ScannerHelpers.ScanParameters settings, ref uint sizeA, ref uint sizeB)
         {
-            return queryStatus(handle, ref settings, ref sizeA, ref sizeB);
+            return scan(handle, ref settings, ref sizeA, ref sizeB);
         }
 
         /// <summary>
@@ -293,51 +293,51 @@ namespace App.Dithering
         /// <summary>
         /// Checks the settings without scanning.
         /// </summary>
-        internal uint ReadParameters(uint handle, ScannerHelpers.ScanParameters settings)
+        internal uint CheckScanParameters(uint handle, ScannerHelpers.ScanParameters settings)
         {
-            return readParameters(handle, ref settings);
+            return checkScanParameters(handle, ref settings);
         }
 
         /// <summary>
         /// Resets the scanner.
         /// </summary>
-        internal uint Abort(uint handle)
+        internal uint ResetScanner(uint handle)
         {
-            return abort(handle);
+            return resetScanner(handle);
         }
 
         /// <summary>
         /// Scanner capabilities.
         /// </summary>
-        internal uint ReadHardwareInfo(uint handle, ref ScannerHelpers.ScanSettingsBlock info)
+        internal uint GetScannerCapability(uint handle, ref ScannerHelpers.ScanSettingsBlock info)
         {
-            return readHardwareInfo(handle, ref info);
+            return getScannerCapability(handle, ref info);
         }
 
         /// <summary>
         /// Ultrasonic parameters.
         /// </summary>
-        internal uint ReadFeedSettings(uint handle, ref ScannerHelpers.ScanStatusBlock info)
+        internal uint GetUltrasonicParameters(uint handle, ref ScannerHelpers.ScanStatusBlock info)
         {
-            return readFeedSettings(handle, ref info);
+            return getUltrasonicParameters(handle, ref info);
         }
 
-        internal uint SetFeedSettings(uint handle, ScannerHelpers.ScanStatusBlock info)
+        internal uint SetUltrasonicParameters(uint handle, ScannerHelpers.ScanStatusBlock info)
         {
-            return setFeedSettings(handle, ref info);
+            return setUltrasonicParameters(handle, ref info);
         }
 
         /// <summary>
         /// Crop parameters.
         /// </summary>
-        internal uint ReadEjectSettings(uint handle, ref ScannerHelpers.ScanDeviceInfo info)
+        internal uint GetCropParameters(uint handle, ref ScannerHelpers.ScanDeviceInfo info)
         {
-            return readEjectSettings(handle, ref info);
+            return getCropParameters(handle, ref info);
         }
 
-        internal uint SetEjectSettings(uint handle, ScannerHelpers.ScanDeviceInfo info)
+        internal uint SetCropParameters(uint handle, ScannerHelpers.ScanDeviceInfo info)
         {
-            return setEjectSettings(handle, ref info);
+            return setCropParameters(handle, ref info);
         }
 
         internal uint SetLedBar(uint handle, LedBarSetting ledSetting)
@@ -347,41 +347,41 @@ namespace App.Dithering
             return setLedBar(handle, ref state);
         }
 
-        internal uint LoadFirmware(uint handle, string fileName, bool checkValidity)
+        internal uint UpdateFirmware(uint handle, string fileName, bool checkValidity)
         {
-            return loadFirmware(handle, fileName, Convert.ToUInt32(checkValidity));
+            return updateFirmware(handle, fileName, Convert.ToUInt32(checkValidity));
         }
 
         /// <summary>
         /// Void-prints the raster buffer on the loaded ticket, then moves it as asked.
         /// </summary>
-        internal uint StartPrint(uint handle, byte[] data, uint offsetSteps, CuScanner.ScannerEjectType movement, CuScanner.ScannerPrintDensity density, uint reserved)
+        internal uint VoidTicket(uint handle, byte[] data, uint offsetSteps, CuScanner.ScannerEjectType movement, CuScanner.ScannerPrintDensity density, uint reserved)
         {
-            return startPrint(handle, data, (uint)data.Length, offsetSteps, (uint)movement, (uint)ScannerHelpers.ResolveDensityCode(density), reserved);
+            return voidTicket(handle, data, (uint)data.Length, offsetSteps, (uint)movement, (uint)ScannerHelpers.ResolveDensityCode(density), reserved);
         }
 
         /// <summary>
         /// Sets the black/white threshold.
         /// </summary>
-        internal uint SetPaperSource(uint handle, byte threshold)
+        internal uint SetBWThreshold(uint handle, byte threshold)
         {
-            return setPaperSource(handle, threshold);
+            return setBWThreshold(handle, threshold);
         }
 
         /// <summary>
         /// Reads the black/white threshold.
         /// </summary>
-        internal uint GetPaperSource(uint handle, ref byte threshold)
+        internal uint GetBWThreshold(uint handle, ref byte threshold)
         {
-            return getPaperSource(handle, ref threshold);
+            return getBWThreshold(handle, ref threshold);
         }
 
         /// <summary>
         /// Sets the left and right reject margins.
         /// </summary>
-        internal uint SetSide(uint handle, byte left, byte right)
+        internal uint SetRejectMargins(uint handle, byte left, byte right)
         {
-            return setSide(handle, left, right);
+            return setRejectMargins(handle, left, right);
         }
 
         internal uint SetGammaCurves(uint handle, ColorGammaCurvesSetting setting)
@@ -397,25 +397,25 @@ namespace App.Dithering
         /// <summary>
         /// Calibrates the scanner.
         /// </summary>
-        internal uint GetFeedCount(uint handle)
+        internal uint CalibrateScanner(uint handle)
         {
-            return getFeedCount(handle);
+            return calibrateScanner(handle);
         }
 
         /// <summary>
         /// Serial number bytes.
         /// </summary>
-        internal uint ReadBuffer(uint handle, out byte[] data)
+        internal uint GetSerialNumber(uint handle, out byte[] data)
         {
-            return ReadData(readBuffer, handle, TextCapacity, out data);
+            return ReadData(getSerialNumber, handle, TextCapacity, out data);
         }
 
         /// <summary>
         /// Version of the driver library.
         /// </summary>
-        internal uint GetDefaultText(out string text)
+        internal uint GetLibraryVersion(out string text)
         {
-            return ReadText((uint unused, byte[] buffer, ref uint length) => getDefaultText(buffer, ref length), 0, Encoding.ASCII, out text);
+            return ReadText((uint unused, byte[] buffer, ref uint length) => getLibraryVersion(buffer, ref length), 0, Encoding.ASCII, out text);
         }
 
         /// <summary>
@@ -431,9 +431,9 @@ namespace App.Dithering
         /// own log set from the log settings. count gives the capacity in entries and returns the
         /// number filled.
         /// </summary>
-        internal uint ReadImageWithLog(LogSetting logSettings, IntPtr buffer, ref uint count)
+        internal uint EnumerateScanners(LogSetting logSettings, IntPtr buffer, ref uint count)
         {
-            return readImageWithLog((byte)logSettings.LogVerbosity, logSettings.LogFilePath, buffer, ref count);
+            return enumerateScanners((byte)logSettings.LogVerbosity, logSettings.LogFilePath, buffer, ref count);
         }
     }
 }

@@ -136,7 +136,7 @@ namespace Custom.ObdaRix
             UInt32 result;
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "ساخته شده در کارخونه نمونه : :D ");
-            result = Driver.GetStatus(DeviceHandle);
+            result = Driver.Open(DeviceHandle);
 
             if (ScannerErrorHelper.HasError(result))
             {
@@ -158,7 +158,7 @@ namespace Custom.ObdaRix
             UInt32 result;
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Restoring scanner ultrasonic parameters...\n");
-            result = Driver.SetOption(DeviceHandle);
+            result = Driver.RestoreUltrasonicParameters(DeviceHandle);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -180,7 +180,7 @@ namespace Custom.ObdaRix
             // The structure is zeroed before the driver fills it by reference. Any field the
             // driver leaves untouched reads as zero in the returned status.
             info = default(ScannerNative.NativeScannerInfo);
-            result = Driver.GetDeviceInfo(DeviceHandle, ref info);
+            result = Driver.GetStatus(DeviceHandle, ref info);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -212,7 +212,7 @@ namespace Custom.ObdaRix
             uint result;
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Getting firmware release...\n");
-            result = Driver.GetUnicodeText(DeviceHandle, out release);
+            result = Driver.GetFirmwareRelease(DeviceHandle, out release);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -231,7 +231,7 @@ namespace Custom.ObdaRix
             uint result;
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Getting hardware release...\n");
-            result = Driver.GetAnsiText(DeviceHandle, out release);
+            result = Driver.GetHardwareRelease(DeviceHandle, out release);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -250,7 +250,7 @@ namespace Custom.ObdaRix
             uint result;
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Getting model release...\n");
-            result = Driver.GetRawText(DeviceHandle, out release);
+            result = Driver.GetModelRelease(DeviceHandle, out release);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -272,7 +272,7 @@ namespace Custom.ObdaRix
             // Starts at zero because the driver takes the value by reference. A call that writes
             // nothing therefore returns 0.
             length = 0;
-            result = Driver.ReadCounter(DeviceHandle, ref length);
+            result = Driver.GetVoidPrintedPaperLength(DeviceHandle, ref length);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -294,7 +294,7 @@ namespace Custom.ObdaRix
             // Same zero start as the paper length: the counter is passed by reference and reads 0
             // if the driver does not set it.
             counter = 0;
-            result = Driver.WriteCounter(DeviceHandle, ref counter);
+            result = Driver.GetScanCounter(DeviceHandle, ref counter);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -315,7 +315,7 @@ namespace Custom.ObdaRix
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Getting magnetic data...\n");
             // The driver allocates the array through the out parameter. Its length is whatever the
             // device returned, so callers must not assume a fixed size.
-            result = Driver.ReadBlock(DeviceHandle, out data);
+            result = Driver.GetMagneticData(DeviceHandle, out data);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -333,7 +333,7 @@ namespace Custom.ObdaRix
 
             // Reads through the smaller block call instead of ReadBlock, so the returned length
             // can differ from GetMagneticData.
-            result = Driver.ReadSmallBlock(DeviceHandle, out data);
+            result = Driver.GetMagneticDataTest(DeviceHandle, out data);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -379,7 +379,7 @@ namespace Custom.ObdaRix
                     throw new BraraRiaException(BraraRiaException.ScannerError.ERR_UNSUPPORTED_OPTION);
             }
 
-            result = Driver.SetEnumOption(DeviceHandle, action);
+            result = Driver.MovePaper(DeviceHandle, action);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -396,7 +396,7 @@ namespace Custom.ObdaRix
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Loading paper...\n");
             // Loading uses the same enum option call as ejecting, with PaperAction.Load, value 1.
-            result = Driver.SetEnumOption(DeviceHandle, PaperAction.Load);
+            result = Driver.MovePaper(DeviceHandle, PaperAction.Load);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -426,7 +426,7 @@ namespace Custom.ObdaRix
             deviceSettings = parameters.BuildDeviceSettings();
             // The driver reports the byte size of each side through sizeA and sizeB. Both start at
             // 0 so an unset size stays 0.
-            result = Driver.QueryStatus(DeviceHandle, deviceSettings, ref sizeA, ref sizeB);
+            result = Driver.Scan(DeviceHandle, deviceSettings, ref sizeA, ref sizeB);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -462,7 +462,7 @@ namespace Custom.ObdaRix
             // Builds the device settings the same way as ScanAndGetImage, so a check here reflects
             // what a scan would send.
             deviceSettings = parameters.BuildDeviceSettings();
-            result = Driver.ReadParameters(DeviceHandle, deviceSettings);
+            result = Driver.CheckScanParameters(DeviceHandle, deviceSettings);
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "✔ Scan params checked\n");
 
             return ScannerErrorHelper.HasError(result);
@@ -477,7 +477,7 @@ namespace Custom.ObdaRix
             uint result;
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Resetting scanner...\n");
-            result = Driver.Abort(DeviceHandle);
+            result = Driver.ResetScanner(DeviceHandle);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -495,7 +495,7 @@ namespace Custom.ObdaRix
 
             // Zeroed before the by-reference read, as in GetStatus.
             info = default(ScannerHelpers.ScanSettingsBlock);
-            result = Driver.ReadHardwareInfo(DeviceHandle, ref info);
+            result = Driver.GetScannerCapability(DeviceHandle, ref info);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -510,7 +510,7 @@ namespace Custom.ObdaRix
             uint result;
 
             info = default(ScannerHelpers.ScanStatusBlock);
-            result = Driver.ReadFeedSettings(DeviceHandle, ref info);
+            result = Driver.GetUltrasonicParameters(DeviceHandle, ref info);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -527,7 +527,7 @@ namespace Custom.ObdaRix
             // The caller's parameters are converted to the native block on every call. Nothing is
             // cached between a get and a set.
             info = uparams.ToNative();
-            result = Driver.SetFeedSettings(DeviceHandle, info);
+            result = Driver.SetUltrasonicParameters(DeviceHandle, info);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -541,7 +541,7 @@ namespace Custom.ObdaRix
             uint result;
 
             info = default(ScannerHelpers.ScanDeviceInfo);
-            result = Driver.ReadEjectSettings(DeviceHandle, ref info);
+            result = Driver.GetCropParameters(DeviceHandle, ref info);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -556,7 +556,7 @@ namespace Custom.ObdaRix
             uint result;
 
             info = cparams.ToNative();
-            result = Driver.SetEjectSettings(DeviceHandle, info);
+            result = Driver.SetCropParameters(DeviceHandle, info);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -586,7 +586,7 @@ namespace Custom.ObdaRix
             uint result;
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Upgrading scanner firmware...\n");
-            result = Driver.LoadFirmware(DeviceHandle, filePathAndName, checkFileValidity);
+            result = Driver.UpdateFirmware(DeviceHandle, filePathAndName, checkFileValidity);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -677,7 +677,7 @@ namespace Custom.ObdaRix
 
             // The offset, the movement after voiding and the density are passed straight to the
             // driver without validation, together with a trailing 0.
-            result = Driver.StartPrint(DeviceHandle, voidingBuffer, offsetSteps, movementAfterVoid, printDensity, 0);
+            result = Driver.VoidTicket(DeviceHandle, voidingBuffer, offsetSteps, movementAfterVoid, printDensity, 0);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -694,7 +694,7 @@ namespace Custom.ObdaRix
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Setting BW threshold...\n");
             // The threshold byte goes to the driver as given. Its full 0–255 range is accepted
             // here.
-            result = Driver.SetPaperSource(DeviceHandle, bBWThreshold);
+            result = Driver.SetBWThreshold(DeviceHandle, bBWThreshold);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -710,7 +710,7 @@ namespace Custom.ObdaRix
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Reading BW Threshold...\n");
             // Zero start for the by-reference read, as with the counters.
             threshold = 0;
-            result = Driver.GetPaperSource(DeviceHandle, ref threshold);
+            result = Driver.GetBWThreshold(DeviceHandle, ref threshold);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -733,7 +733,7 @@ namespace Custom.ObdaRix
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Setting rejection margins...\n");
             // Left and right margins are sent in that order as raw bytes, with no range check.
-            result = Driver.SetSide(DeviceHandle, bRejectMarginL, bRejectMarginR);
+            result = Driver.SetRejectMargins(DeviceHandle, bRejectMarginL, bRejectMarginR);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -802,7 +802,7 @@ namespace Custom.ObdaRix
             uint result;
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Puting scanner in calibration mode\n");
-            result = Driver.GetFeedCount(DeviceHandle);
+            result = Driver.CalibrateScanner(DeviceHandle);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -819,7 +819,7 @@ namespace Custom.ObdaRix
             uint result;
 
             ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, "♦ Getting scanner serial number\n");
-            result = Driver.ReadBuffer(DeviceHandle, out serial);
+            result = Driver.GetSerialNumber(DeviceHandle, out serial);
 
             if (!ScannerErrorHelper.HasError(result))
                 ScannerErrorHelper.RaiseErrorCode(result, true);
@@ -876,7 +876,7 @@ namespace Custom.ObdaRix
         }
 
         /// <summary>
-        /// Stored as a byte so the value matches what SetEnumOption sends to the device. The
+        /// Stored as a byte so the value matches what MovePaper sends to the device. The
         /// numbers must stay 1, 2 and 3.
         /// </summary>
         internal enum PaperAction : byte

@@ -82,7 +82,7 @@ namespace Custom.ObdaRix
 			ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, StringDecoder.DecoderHelpers.DecodeEnumerableString(2, 'Ý', 208321040, typeof(ScannerNative.ReadImageNative)));
 			ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelInfo, Utilities.FormatText<string, object>(StringDecoder.DecodeCachedString(0, null, 7L, 17531902), apiVersion, 988, 1021));
 
-			error = scannerNative.GetDefaultText(out libraryVersion);
+			error = scannerNative.GetLibraryVersion(out libraryVersion);
 			if (ScannerErrorHelper.HasError(error))
 				ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelInfo, Utilities.FormatText<string, object>(StringDecoder.DecoderHelpers.DecodeStringAlt(null, 2105269248, 5, '§'), libraryVersion, 919, 950));
 			else
@@ -101,7 +101,7 @@ namespace Custom.ObdaRix
 
 			ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelNotice, StringDecoder.DecoderHelpers.DecodeEnumerableString(8, '÷', 208321050, typeof(ScannerHelpers.ScanImageHeader)));
 
-			error = scannerNative.GetDefaultText(out libraryVersion);
+			error = scannerNative.GetLibraryVersion(out libraryVersion);
 			if (ScannerErrorHelper.HasError(error))
 				ScanBridge.WriteLog(ScanBridge.GetCallerMethodName(), ScanBridge.LevelInfo, Utilities.FormatText<string, object>(StringDecoder.DecoderHelpers.DecodeStringAlt(null, 2105269254, 3, 'ø'), libraryVersion, 485, 452));
 			else
@@ -181,7 +181,7 @@ namespace Custom.ObdaRix
 			count = RetryLimit;
 			// On input, count gives the buffer capacity in entries. On success it holds the number
 			// of entries the library filled, and only that many are read back.
-			getResult = scannerNative.ReadImageWithLog(logSettings, foundScanners, ref count);
+			getResult = scannerNative.EnumerateScanners(logSettings, foundScanners, ref count);
 			if (getResult == 0)
 			{
 				for (int i = 0; i < count; i++)
