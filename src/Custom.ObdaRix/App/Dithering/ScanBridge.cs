@@ -40,7 +40,7 @@ namespace App.Dithering
 
 		public static int PollIntervalMs = 500;
 
-		public static byte LevelDebug = StateIdle, LevelError = StateStopped, LevelInfo = StateRunning, LevelFatal = StateStopped, LevelWarning = LevelFour;
+		public static byte LevelDebug = LevelZero, LevelError = LevelTwo, LevelInfo = LevelOne, LevelFatal = LevelTwo, LevelWarning = LevelFour;
 		public static byte LevelNotice = LevelFour, LevelVerbose = LevelFive, LevelTrace = LevelSix, LevelMinimum = LevelThree, DefaultLevel = LevelTrace, StartupLevel = LevelThree;
 
 		private static string basePath = null;
@@ -50,7 +50,7 @@ namespace App.Dithering
 		private static EventWaitHandle stopEvent = new EventWaitHandle(false, EventResetMode.ManualReset);
 		private static EventWaitHandle stoppedEvent = new EventWaitHandle(false, EventResetMode.ManualReset);
 
-		private static byte scanState = StateRunning, logThreshold = LevelMinimum;
+		private static byte logState = StateRunning, logThreshold = LevelMinimum;
 		private static object syncRoot = new object();
 		private static bool isStarted, isBasePathSet;
 		private static Environment.SpecialFolder baseFolder = Environment.SpecialFolder.Personal;
@@ -66,7 +66,7 @@ namespace App.Dithering
 		/// <summary>Gets or sets full pathname of the logging file.</summary>
 		private static string DirectoryLogger { get { return logFilePath; } set { logFilePath = value; } }
 		private static string DirectoryImage { get { return imageFolderPath; } set { imageFolderPath = value; } }
-		public static byte ScanState { get { return scanState; } set { scanState = value; } }
+		public static byte LogState { get { return logState; } set { logState = value; } }
 		public static byte LogThreshold { get { return logThreshold; } set { logThreshold = value; } }
 
 		/// <summary>Start logging thread.
@@ -75,9 +75,9 @@ namespace App.Dithering
 		/// </summary>
 		public static void Start()
 		{
-			// A ScanState of 0 (StateIdle) turns logging off entirely. Every public entry point
+			// A LogState of StateIdle turns logging off entirely. Every public entry point
 			// checks it first.
-			if (ScanState == 0) return;
+			if (LogState == StateIdle) return;
 			if (isStarted) return;
 
 			// The whole start runs under the lock, so a second thread that logs for the first
@@ -93,18 +93,18 @@ namespace App.Dithering
 				else
 				{
 					BasePath = Environment.GetFolderPath(baseFolder);
-					BasePath = BasePath + @"\CUSTOM";
+					BasePath = BasePath + CustomFolderName;
 					Directory.CreateDirectory(BasePath);
 				}
 
 				// These folders are appended to BasePath itself, so BasePath ends up as the Log
 				// folder. Calling Start again after isStarted is reset would append them a second
 				// time.
-				BasePath = BasePath + @"\DalvoVio";
+				BasePath = BasePath + ApiFolderName;
 				Directory.CreateDirectory(BasePath);
-				BasePath = BasePath + @"\Log";
+				BasePath = BasePath + LogFolderName;
 				Directory.CreateDirectory(BasePath);
-				DirectoryImage = BasePath + @"\Images";
+				DirectoryImage = BasePath + ImagesFolderName;
 				Directory.CreateDirectory(DirectoryImage);
 
 				DirectoryLogger = BasePath + @"\" + LogFileName;
@@ -298,7 +298,7 @@ namespace App.Dithering
 
 		public static string GetCallerMethodName()
 		{
-			if (ScanState == 0) return "";
+			if (LogState == StateIdle) return "";
 
 			string t0 = "thread #" + Thread.CurrentThread.ManagedThreadId;
 
@@ -331,7 +331,7 @@ namespace App.Dithering
 		public static void WriteLog(string source, byte level, string text)
 		{
 			String prefixOfLogMessages = "";
-			if (ScanState == 0) return;
+			if (LogState == StateIdle) return;
 			// Smaller level numbers are more important. A message passes only when its level is at
 			// or below LogThreshold, so with the default threshold of 3, levels 4 to 6 are
 			// dropped.
@@ -354,7 +354,7 @@ namespace App.Dithering
 
 			// Only StateRunning queues text. Any other non-zero state has already built the line
 			// by this point but then drops it.
-			if (ScanState != 1) return;
+			if (LogState != StateRunning) return;
 
 			TextConfig message = new TextConfig();
 			message.Level = level;
@@ -370,7 +370,7 @@ namespace App.Dithering
 
 		public static string SaveImage(byte level, Bitmap bitmap, string extension, ImageFormat format)
 		{
-			if (ScanState == 0) return "";
+			if (LogState == StateIdle) return "";
 
 			if (level > LogThreshold) return "";
 
@@ -404,7 +404,7 @@ namespace App.Dithering
 
 		public static string SaveBinary(byte level, byte[] receivedBytes, string extension)
 		{
-			if (ScanState == 0) return "";
+			if (LogState == StateIdle) return "";
 
 			if (level > LogThreshold) return "";
 
@@ -433,7 +433,7 @@ namespace App.Dithering
 
 		public static string SaveBitmap(byte level, byte[] receivedBytes, string extension, int width, int height, ImageFormat format, PixelFormat pixelFormat)
 		{
-			if (ScanState == 0) return "";
+			if (LogState == StateIdle) return "";
 
 			if (level > LogThreshold) return "";
 
@@ -518,7 +518,7 @@ namespace App.Dithering
 			String prefixOfLogMessages = "";
 			int bytesPerLine = 16;
 
-			if (ScanState == 0) return;
+			if (LogState == StateIdle) return;
 
 			if (data == null) return;
 

@@ -14,18 +14,18 @@ namespace App.Dithering
         /// </summary>
         public static void StartWorker()
         {
-            if (scanStatus == 0) return;
+            if (logState == 0) return;
             if (workerStarted) return;
 
             lock (syncRoot)
             {
-                ScanFolder = Environment.GetFolderPath(dataFolder) + CustomFolderName + ScannerApiFolderName + LogFolderName;
-                Directory.CreateDirectory(ScanFolder);
-                ImageFolder = ScanFolder + ImagesFolderName;
+                LogFolder = Environment.GetFolderPath(dataFolder) + CustomFolderName + ScannerApiFolderName + LogFolderName;
+                Directory.CreateDirectory(LogFolder);
+                ImageFolder = LogFolder + ImagesFolderName;
                 Directory.CreateDirectory(ImageFolder);
             }
 
-            LogFilePath = ScanFolder + "\\" + CommLogFileName;
+            LogFilePath = LogFolder + "\\" + CommLogFileName;
 
             if (logQueue == null)
             {

@@ -58,13 +58,13 @@ namespace App.Dithering
         private static EventWaitHandle stopEvent = new EventWaitHandle(false, EventResetMode.ManualReset);
         private static EventWaitHandle stoppedEvent = new EventWaitHandle(false, EventResetMode.ManualReset);
 
-        private static byte scanStatus = 1;
-        private static byte busyFlag = DefaultThreshold;
+        private static byte logState = 1;
+        private static byte logThreshold = DefaultThreshold;
         private static object syncRoot = new object();
         private static bool workerStarted = false;
         private static Environment.SpecialFolder dataFolder = Environment.SpecialFolder.Personal;
 
-        private static string scanFolder;
+        private static string logFolder;
         private static string logFilePath;
         private static string imageFolder;
 
@@ -72,15 +72,15 @@ namespace App.Dithering
         [SuppressUnmanagedCodeSecurity]
         private static extern uint GetModuleFileName([In] IntPtr module, [Out] StringBuilder fileName, [In] [MarshalAs(UnmanagedType.U4)] int size);
 
-        public static string ScanFolder
+        public static string LogFolder
         {
             get
             {
-                return scanFolder;
+                return logFolder;
             }
             set
             {
-                scanFolder = value;
+                logFolder = value;
             }
         }
 
@@ -108,27 +108,27 @@ namespace App.Dithering
             }
         }
 
-        public static byte ScanStatus
+        public static byte LogState
         {
             get
             {
-                return scanStatus;
+                return logState;
             }
             set
             {
-                scanStatus = value;
+                logState = value;
             }
         }
 
-        public static byte BusyFlag
+        public static byte LogThreshold
         {
             get
             {
-                return busyFlag;
+                return logThreshold;
             }
             set
             {
-                busyFlag = value;
+                logThreshold = value;
             }
         }
 
@@ -248,7 +248,7 @@ namespace App.Dithering
         //Delete archived log files created over 2 days ago.
         private static void DeleteOldLogs()
         {
-            DirectoryInfo logDir = new DirectoryInfo(ScanFolder);
+            DirectoryInfo logDir = new DirectoryInfo(LogFolder);
             FileInfo[] logFiles = logDir.GetFiles(DecoderHelpers.DecodeEnumerableString(3, '{', 208321381, typeof(ScannerHelpers.ScanImageType)));
 
             for (int i = 0; i < logFiles.Length; i++)
@@ -266,7 +266,7 @@ namespace App.Dithering
 
         public static string GetCallerName()
         {
-            if (scanStatus == 0)
+            if (logState == 0)
             {
                 return ResourceDecoder.DecodeStringTable(1083017274, 7, 3, null);
             }
@@ -301,13 +301,13 @@ namespace App.Dithering
         public static void LogMessage(string source, byte level, string message)
         {
             string indent = ResourceDecoder.DecodeStringTable(1083017269, 8, 13, null);
-            if (scanStatus == 0)
+            if (logState == 0)
             {
                 return;
             }
-            // Only levels at or below busyFlag are logged. With busyFlag at DefaultThreshold (0),
+            // Only levels at or below logThreshold are logged. With logThreshold at DefaultThreshold (0),
             // only level 0 messages pass.
-            if (level > busyFlag)
+            if (level > logThreshold)
             {
                 return;
             }
@@ -325,7 +325,7 @@ namespace App.Dithering
             string timeText = string.Format(StringDecoder.DecodeCachedString(0, null, 14L, 17531065), DateTime.Now);
 
             // Status values other than 0 and 1 still format the line but never queue it.
-            if (scanStatus != 1)
+            if (logState != 1)
             {
                 return;
             }
@@ -334,11 +334,11 @@ namespace App.Dithering
 
         public static string QueueImage(byte level, Bitmap bitmap, string name, ImageFormat format)
         {
-            if (scanStatus == 0)
+            if (logState == 0)
             {
                 return ResourceDecoder.DecodeStringTable(1083017269, 8, 2, null);
             }
-            if (level > busyFlag)
+            if (level > logThreshold)
             {
                 return ResourceDecoder.DecodeStringTable(1083017279, 2, 14, null);
             }
@@ -370,11 +370,11 @@ namespace App.Dithering
 
         public static string QueueBinary(byte level, byte[] data, string name)
         {
-            if (scanStatus == 0)
+            if (logState == 0)
             {
                 return ResourceDecoder.DecodeStringTable(1083017278, 3, 8, null);
             }
-            if (level > busyFlag)
+            if (level > logThreshold)
             {
                 return ResourceDecoder.DecodeStringTable(1083017273, 4, 0, null);
             }
@@ -403,11 +403,11 @@ namespace App.Dithering
 
         public static string EncodeImage(byte level, byte[] data, string name, int width, int height, ImageFormat format, PixelFormat pixelFormat)
         {
-            if (scanStatus == 0)
+            if (logState == 0)
             {
                 return ResourceDecoder.DecodeStringTable(1083017273, 4, width, null);
             }
-            if (level > busyFlag)
+            if (level > logThreshold)
             {
                 return ResourceDecoder.DecodeStringTable(1083017269, 8, height, null);
             }
@@ -455,7 +455,7 @@ namespace App.Dithering
                     bitmap = (Bitmap)Image.FromStream(stream);
                 }
                 // The returned path can be a status string from QueueImage, since QueueImage
-                // re-checks scanStatus and the level.
+                // re-checks logState and the level.
                 saveFile = QueueImage(level, bitmap, name, format);
             }
             catch (Exception ex)
@@ -479,7 +479,7 @@ namespace App.Dithering
             string indent = ResourceDecoder.DecodeStringTable(1083017269, 8, offset, null);
             int bytesPerLine = 16;
 
-            if (scanStatus == 0)
+            if (logState == 0)
             {
                 return;
             }
@@ -487,7 +487,7 @@ namespace App.Dithering
             {
                 return;
             }
-            if (level > busyFlag)
+            if (level > logThreshold)
             {
                 return;
             }
@@ -634,7 +634,7 @@ namespace App.Dithering
 
             // When the log reaches MaxPayloadBytes (20971520 bytes, 20 MB), archives older than 2
             // days are removed first, then the current log is renamed to a name built from
-            // ScanFolder and the current time. The next block then starts a fresh log with a
+            // LogFolder and the current time. The next block then starts a fresh log with a
             // header line.
             if (File.Exists(LogFilePath))
             {
@@ -646,7 +646,7 @@ namespace App.Dithering
                     try
                     {
                         DeleteOldLogs();
-                        string archivePath = string.Format(DecoderHelpers.DecodeStringAlt(null, 2105269550, 5, 'V'), ScanFolder, now, StringDecoder.DecodeCachedString(5, null, 14L, 17531127));
+                        string archivePath = string.Format(DecoderHelpers.DecodeStringAlt(null, 2105269550, 5, 'V'), LogFolder, now, StringDecoder.DecodeCachedString(5, null, 14L, 17531127));
                         File.Move(LogFilePath, archivePath);
                     }
                     catch (Exception)
