@@ -56,27 +56,27 @@ namespace App.Dithering
 		/// Calculates the size of a directory and all of its sub-directories, in
 		/// bytes.
 		/// </summary>
-		/// <param name="pah">
+		/// <param name="path">
 		/// The relative or absolute path to the directory whose cumulative size is
 		/// being calculated.
 		/// </param>
 		/// <returns>
-		/// The size of <paramref name="pah"/> plus the size of all of the
-		/// directories in <paramref name="pah"/> (including the child directories'
+		/// The size of <paramref name="path"/> plus the size of all of the
+		/// directories in <paramref name="path"/> (including the child directories'
 		/// children) combined.
 		/// </returns>
 		/// <seealso cref="DirectoryInfo"/>
 		public static long GetDirectorySize(
-			string pah)
+			string path)
 		{
 			var sz = 0L;
 			// Every file under the tree is enumerated before summing, so one unreadable subfolder
 			// throws and no partial total is returned.
-			foreach (var fn in Directory.GetFiles(pah, "*", SearchOption.AllDirectories))
+			foreach (var fn in Directory.GetFiles(path, "*", SearchOption.AllDirectories))
 			{
 				var f = new FileInfo(fn);
 				// Only file lengths are added; directory entries themselves count as zero.
-				sz += (long) f.Length;
+				sz += f.Length;
 			}
 
 			return sz;
@@ -130,23 +130,23 @@ namespace App.Dithering
 		/// <summary>
 		/// Reads entire files into byte arrays.
 		/// </summary>
-		/// <param name="pah">
+		/// <param name="path">
 		/// The path of the file to read.
 		/// </param>
 		/// <returns>
-		/// An array of bytes containing <paramref name="pah"/>'s contents if it
+		/// An array of bytes containing <paramref name="path"/>'s contents if it
 		/// was able to be read, or <see langword="null" /> if reading
-		/// <paramref name="pah"/> failed.
+		/// <paramref name="path"/> failed.
 		/// </returns>
 		public static byte[] ReadAllBytes(
-			string pah)
+			string path)
 		{
 			FileStream f = null;
 			BinaryReader r = null;
 			var b = default(byte[]);
 			try
 			{
-				f = new FileStream(pah, FileMode.Open, FileAccess.Read);
+				f = new FileStream(path, FileMode.Open, FileAccess.Read);
 				r = new BinaryReader(f);
 				// This array is replaced by ReadBytes below; the cast to int limits a single read
 				// to files under 2 GB.
@@ -188,7 +188,7 @@ namespace App.Dithering
 		/// <summary>
 		/// Write the contents of a byte array to a file.
 		/// </summary>
-		/// <param name="pah">
+		/// <param name="path">
 		/// The path of the file to write. This file will be overwritten if it
 		/// exists already.
 		/// </param>
@@ -202,14 +202,14 @@ namespace App.Dithering
 		/// issues, directory does not exist, etc.).
 		/// </returns>
 		public static bool WriteAllBytes(
-			string pah,
+			string path,
 			byte[] data)
 		{
 			try
 			{
 				// FileMode.Create truncates an existing file, so on failure partway the old
 				// contents may already be lost.
-				using (var w = new BinaryWriter(new FileStream(pah, FileMode.Create)))
+				using (var w = new BinaryWriter(new FileStream(path, FileMode.Create)))
 				{
 					// A null data array throws here and is turned into false.
 					w.Write(data);

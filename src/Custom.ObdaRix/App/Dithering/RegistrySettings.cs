@@ -36,7 +36,7 @@ namespace App.Dithering {
         public void LoadFromRegistry() {
             ResetToStored();
             try {
-                Value = (int)StringDecoder.DecoderHelpers.ReadRegistryValue<object, string, string>(StringDecoder.DecodeCachedBytes(4, 2, 0, 932569859), StringDecoder.DecodeCachedString(7, null, 10L, 17531895), (object)StoredValue, '3', 11);
+                Value = (int)StringDecoder.DecoderHelpers.ReadRegistryValue<object, string, string>(StringDecoder.DecodeCachedBytes(4, 2, 0, 932569859), StringDecoder.DecodeCachedString(7, null, 10L, 17531895), StoredValue, '3', 11);
             } catch (System.Exception) {
             }
         }
@@ -46,7 +46,7 @@ namespace App.Dithering {
         /// </summary>
         public int ReadStoredValue() {
             try {
-                object stored = StringDecoder.DecoderHelpers.ReadRegistryValue<object, string, string>(StringDecoder.DecodeCachedBytes(14, 11, 2, 932569857), StringDecoder.DecoderHelpers.DecodeStringAlt(null, 2105269463, 0, 'L'), (object)(-1), 'Ǩ', 464);
+                object stored = StringDecoder.DecoderHelpers.ReadRegistryValue<object, string, string>(StringDecoder.DecodeCachedBytes(14, 11, 2, 932569857), StringDecoder.DecoderHelpers.DecodeStringAlt(null, 2105269463, 0, 'L'), -1, 'Ǩ', 464);
                 if (stored == null) {
                     return -1;
                 }
@@ -59,7 +59,7 @@ namespace App.Dithering {
         /// Writes Value as a DWORD. Exceptions are not caught here, unlike the read methods.
         /// </summary>
         public void SaveToRegistry() {
-            Utilities.ResourceDecoder.SetRegistryValue<object, string, string>(StringDecoder.DecodeCachedBytes(28, 11, 6, 932569861), StringDecoder.DecodeCachedString(0, null, 5L, 17531888), (object)Value, Microsoft.Win32.RegistryValueKind.DWord, 971, 'Λ');
+            Utilities.ResourceDecoder.SetRegistryValue<object, string, string>(StringDecoder.DecodeCachedBytes(28, 11, 6, 932569861), StringDecoder.DecodeCachedString(0, null, 5L, 17531888), Value, Microsoft.Win32.RegistryValueKind.DWord, 971, 'Λ');
         }
         /// <summary>
         /// Returns only the last part of each subkey's full name, relative to path. Any hive other

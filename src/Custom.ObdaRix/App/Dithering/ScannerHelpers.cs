@@ -75,7 +75,7 @@ namespace App.Dithering
             /// ByValTStr marshals the string inline as a fixed-size character array, not as a
             /// pointer.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = (int)MaxLabelLength)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = MaxLabelLength)]
             public string Label;
             public ScannerType Type;
             public ScannerHelpers.ScanFileType FileType;

@@ -25,7 +25,7 @@ namespace Custom.ObdaRix {
             } else if (settings.PaperMaxSize == ScannerType.MM80) {
                 PaperMaxSize = ScannerType.MM80;
             } else {
-                App.Dithering.ScanBridge.WriteLog(App.Dithering.ScanBridge.GetCallerMethodName(), App.Dithering.ScanBridge.LevelError, Utilities.FormatText<string, object>(Utilities.ResourceDecoder.DecodeStringTable(1083018032, 3, 9, null), Utilities.ResourceDecoder.TextHelpers.ObjectToString<object>((object)settings.PaperMaxSize, 'Î', 'ø'), 659, 690));
+                App.Dithering.ScanBridge.WriteLog(App.Dithering.ScanBridge.GetCallerMethodName(), App.Dithering.ScanBridge.LevelError, Utilities.FormatText<string, object>(Utilities.ResourceDecoder.DecodeStringTable(1083018032, 3, 9, null), Utilities.ResourceDecoder.TextHelpers.ObjectToString<object>(settings.PaperMaxSize, 'Î', 'ø'), 659, 690));
                 Utilities.ResourceDecoder.SleepThread(100, 'ū', 'ă');
                 throw new BraraRiaException(BraraRiaException.ScannerError.ERR_NULL_OR_INVALID_PARAM);
             }
