@@ -22,9 +22,9 @@ namespace Custom.ObdaRix
 			{
 				scannerNative = new ScannerNative();
 			}
-			catch (BraraRiaException asd)
+			catch (BraraRiaException exception)
 			{
-				throw asd;
+				throw exception;
 			}
 			// Field initializers run before the constructor body, so this applies the default
 			// LogSetting created at the field declaration.
@@ -174,11 +174,11 @@ namespace Custom.ObdaRix
 			ret = new List<ScanBatchHeader>();
 
 			int entrySize = Utilities.ResourceDecoder.TextHelpers.GetMarshalSize<System.Type>(typeof(ScanBatchHeader), 'Ǘ', 421);
-			// The native buffer holds RetryLimit entries of the marshalled ScanBatchHeader size.
+			// The native buffer holds MaxScannerEntries entries of the marshalled ScanBatchHeader size.
 			// If entrySize were 40, it would be 40 * 6 = 240 bytes.
-			IntPtr foundScanners = StringDecoder.AllocateNativeBuffer(entrySize * RetryLimit, 589, 'ɟ');
+			IntPtr foundScanners = StringDecoder.AllocateNativeBuffer(entrySize * MaxScannerEntries, 589, 'ɟ');
 
-			count = RetryLimit;
+			count = MaxScannerEntries;
 			// On input, count gives the buffer capacity in entries. On success it holds the number
 			// of entries the library filled, and only that many are read back.
 			getResult = scannerNative.EnumerateScanners(logSettings, foundScanners, ref count);
@@ -240,7 +240,7 @@ namespace Custom.ObdaRix
 		/// <summary>
 		/// Sets the maximum number of scanner entries the enumeration buffer can receive.
 		/// </summary>
-		internal const int RetryLimit = 6;
+		internal const int MaxScannerEntries = 6;
 
 		private ScannerNative scannerNative;
 
