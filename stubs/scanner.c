@@ -6,7 +6,7 @@
  * (3 by default), fed as if by hand: once a sheet leaves the input, the input reads free for
  * FEED_DELAY_MS before the next waiting sheet shows there. It makes BMP images of one fixed
  * document size. Structures are laid out byte for byte as the Pack = 1 structs of ScannerHelpers
- * and ScannerNative, with fields named after the meaning that the library packs into them. Codes follow ScannerErrorHelper.ScannerError2.
+ * and ScannerNative, with fields named after the meaning that the library packs into them. Codes follow ScannerErrorHelper.DeviceError.
  */
 #include <stdint.h>
 #include <stdio.h>

@@ -10,152 +10,152 @@ namespace App.Dithering
     {
         /// <summary>
         /// Entry point for raw status codes returned by the device. The code is handled exactly
-        /// like the matching ScannerError2 member.
+        /// like the matching DeviceError member.
         /// </summary>
         internal static void RaiseErrorCode(uint errorCode, bool throwException)
         {
-            // Any uint converts to ScannerError2 without a range check. Values with no member,
+            // Any uint converts to DeviceError without a range check. Values with no member,
             // such as 17 or anything above 41, reach the default branch of the switch.
-            RaiseError((ScannerError2)errorCode, throwException);
+            RaiseError((DeviceError)errorCode, throwException);
         }
 
         /// <summary>
         /// When throwException is false the failure is only logged and the method returns normally,
         /// so the caller must inspect the status itself.
         /// </summary>
-        internal static void RaiseError(ScannerError2 error, bool throwException)
+        internal static void RaiseError(DeviceError error, bool throwException)
         {
             // Stays null until a case below assigns it. Every named failure member assigns its own
             // exception, and the default branch a generic one.
             BraraRiaException exception = null;
 
-            // Each case pairs one ScannerError2 member with the
+            // Each case pairs one DeviceError member with the
             // BraraRiaException.ScannerError of the same meaning. A member added to the enum
             // needs its own case here, or it falls into the default branch.
             switch (error)
             {
                 // Success returns before the logging step, so a successful call writes nothing to
                 // the error log and never throws.
-                case ScannerError2.Success:
+                case DeviceError.Success:
                     return;
-                case ScannerError2.DeviceNotFound:
+                case DeviceError.DeviceNotFound:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_DEVICE_NOT_FOUND);
                     break;
-                case ScannerError2.OpenDevice:
+                case DeviceError.OpenDevice:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_OPEN_DEVICE);
                     break;
-                case ScannerError2.UnsupportedOption:
+                case DeviceError.UnsupportedOption:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_UNSUPPORTED_OPTION);
                     break;
-                case ScannerError2.SmallBuffer:
+                case DeviceError.SmallBuffer:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SMALL_BUFFER);
                     break;
-                case ScannerError2.NullOrInvalidParam:
+                case DeviceError.NullOrInvalidParam:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_NULL_OR_INVALID_PARAM);
                     break;
-                case ScannerError2.InitFailed:
+                case DeviceError.InitFailed:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_INIT);
                     break;
-                case ScannerError2.InvalidDeviceId:
+                case DeviceError.InvalidDeviceId:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_INVALID_DEVICE_ID);
                     break;
-                case ScannerError2.DeviceNotInitialized:
+                case DeviceError.DeviceNotInitialized:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_DEVICE_NOT_INITIALIZED);
                     break;
-                case ScannerError2.ScanDoesNotAnswer:
+                case DeviceError.ScanDoesNotAnswer:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_DOES_NOT_ANSWER);
                     break;
-                case ScannerError2.WriteFailed:
+                case DeviceError.WriteFailed:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_WRITE);
                     break;
-                case ScannerError2.ScanJobDoesNotMatch:
+                case DeviceError.ScanJobDoesNotMatch:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_JOB_DOES_NOT_MATCH);
                     break;
-                case ScannerError2.ScanJobOpenError:
+                case DeviceError.ScanJobOpenError:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_JOB_OPEN_ERROR);
                     break;
-                case ScannerError2.InvalidCommand:
+                case DeviceError.InvalidCommand:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_INVALID_COMMAND);
                     break;
-                case ScannerError2.ScanUnknownAnswer:
+                case DeviceError.ScanUnknownAnswer:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_UNKNOWN_ANSWER);
                     break;
-                case ScannerError2.NoScannedDocument:
+                case DeviceError.NoScannedDocument:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_NO_SCANNED_DOCUMENT);
                     break;
-                case ScannerError2.CommunicationSynchronization:
+                case DeviceError.CommunicationSynchronization:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_COMMUNICATION_SYNCHRONIZATION);
                     break;
-                case ScannerError2.NoDocumentToBeScanned:
+                case DeviceError.NoDocumentToBeScanned:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_NO_DOCUMENT_TO_BE_SCANNED);
                     break;
-                case ScannerError2.PaperJam:
+                case DeviceError.PaperJam:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_PAPER_JAM);
                     break;
-                case ScannerError2.PaperHeldBack:
+                case DeviceError.PaperHeldBack:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_PAPER_HELD_BACK);
                     break;
-                case ScannerError2.ScannerJam:
+                case DeviceError.ScannerJam:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCANNER_JAM);
                     break;
-                case ScannerError2.GenericScannerFault:
+                case DeviceError.GenericScannerFault:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCANNER_ERROR);
                     break;
-                case ScannerError2.CommunicationUnknownError:
+                case DeviceError.CommunicationUnknownError:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_COMMUNICATION_UNKNOWN_ERROR);
                     break;
-                case ScannerError2.RequestNotSupported:
+                case DeviceError.RequestNotSupported:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_REQUEST_NOT_SUPPORTED);
                     break;
-                case ScannerError2.LibraryAlreadyInitialized:
+                case DeviceError.LibraryAlreadyInitialized:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_LIBRARY_ALREADY_INITIALIZED);
                     break;
-                case ScannerError2.ScannerBusy:
+                case DeviceError.ScannerBusy:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCANNER_BUSY);
                     break;
-                case ScannerError2.CoverOpen:
+                case DeviceError.CoverOpen:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_COVER_OPEN);
                     break;
-                case ScannerError2.ScanInconsistentData:
+                case DeviceError.ScanInconsistentData:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_INCONSISTENT_DATA);
                     break;
-                case ScannerError2.ScanImpeded:
+                case DeviceError.ScanImpeded:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_IMPEDED);
                     break;
-                case ScannerError2.ScanMicrNotFound:
+                case DeviceError.ScanMicrNotFound:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_MICR_NOT_FOUND);
                     break;
-                case ScannerError2.MicrDetectInProgress:
+                case DeviceError.MicrDetectInProgress:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_MICR_DETECT_IN_PROGRESS);
                     break;
-                case ScannerError2.UpgOpenFile:
+                case DeviceError.UpgOpenFile:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_UPG_OPEN_FILE);
                     break;
-                case ScannerError2.UpgBootImageTagMissed:
+                case DeviceError.UpgBootImageTagMissed:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_UPG_BOOT_IMAGE_TAG_MISSED);
                     break;
-                case ScannerError2.UpgFileLenNotMatch:
+                case DeviceError.UpgFileLenNotMatch:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_UPG_FILE_LEN_NOT_MATCH);
                     break;
-                case ScannerError2.UpgWriteData:
+                case DeviceError.UpgWriteData:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_UPG_WRITE_DATA);
                     break;
-                case ScannerError2.UpgWrongChecksum:
+                case DeviceError.UpgWrongChecksum:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_UPG_WRONG_CHECKSUM);
                     break;
-                case ScannerError2.UpgFileWrongFormat:
+                case DeviceError.UpgFileWrongFormat:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_UPG_FILE_WRONG_FORMAT);
                     break;
-                case ScannerError2.VoidTicketNotPresent:
+                case DeviceError.VoidTicketNotPresent:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_VOID_TICKET_NOT_PRESENT);
                     break;
-                case ScannerError2.VoidPrintHeadError:
+                case DeviceError.VoidPrintHeadError:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_VOID_PRINT_HEAD_ERROR);
                     break;
-                case ScannerError2.DataReqNoLongerAvailable:
+                case DeviceError.DataReqNoLongerAvailable:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_DATA_REQ_NO_LONGER_AVAILABLE);
                     break;
-                case ScannerError2.ScanDoubleSheet:
+                case DeviceError.ScanDoubleSheet:
                     exception = new BraraRiaException(BraraRiaException.ScannerError.ERR_SCAN_DOUBLE_SHEET);
                     break;
                 // Codes without a named member end up here, as an unknown scanner error.
@@ -186,7 +186,7 @@ namespace App.Dithering
         }
 
         /// <summary>
-        /// Compares against 0, the value of ScannerError2.Success. It returns true only for that
+        /// Compares against 0, the value of DeviceError.Success. It returns true only for that
         /// code.
         /// </summary>
         internal static bool HasError(uint errorCode)
@@ -198,7 +198,7 @@ namespace App.Dithering
         /// Numeric values follow the device's status codes, so members must keep their exact
         /// numbers. Codes 0 to 41 are covered, except 17.
         /// </summary>
-        internal enum ScannerError2 : uint
+        internal enum DeviceError : uint
         {
             /// <summary>
             /// Zero is the only success value. Every other member is a failure.

@@ -7,7 +7,7 @@ namespace App.Dithering
 {
     /// <summary>
     /// The library's native layer. Each method calls the driver export of the same name, bound
-    /// once in the constructor, and returns the device's code in ScannerError2 numbering, where 0
+    /// once in the constructor, and returns the device's code in DeviceError numbering, where 0
     /// is success. Structures travel by pointer, and texts and data blocks come back through
     /// caller buffers whose capacity goes in, and whose filled length comes back, by reference.
     /// </summary>
